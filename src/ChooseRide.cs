@@ -1,0 +1,162 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class ChooseRide : MonoBehaviour
+{
+    public ChooseRide.ItemType itemType;
+    public bool isSelected;
+    public RollOverButton buyButton;
+    public RollOverButton selectButton;
+    public RollOverButton hireButton;
+    public GameObject stats;
+    public GameObject buggy;
+    public GameObject padLock;
+    public bool isOn;
+    public bool available;
+    private string carId;
+    public ChooseRide()
+    {
+        itemType = ChooseRide.ItemType.CAR;
+        carId = "buggy_1";
+    }
+
+    public virtual void Awake()
+    {
+        // Also redraws itself, through setOn, whenever a redrawWithNewParams notification is
+        // posted.
+        NotificationCenter.DefaultCenter().AddObserver(gameObject, "redrawWithNewParams");
+        // The GameObject name is the item id. Unlock lookup uses "buy_" + name.
+        carId = gameObject.name;
+        int awayOffPos = 30;
+        Vector3 t = transform.position;
+        // Parked at x = 30, the same off-screen spot the controller tweens from and to.
+        t.x = awayOffPos;
+        transform.position = t;
+        // The first buggy and the first stage are always available, without asking the shop.
+        if (carId == "buggy_1" || carId == "stage_1") available = true;
+        else showAvailability();
+        setOff();
+    }
+
+    public virtual void showAvailability()
+    {
+        if (ShopCenter.DefaultCenter().isAlreadyUnlocked("buy_" + carId)) available = true;
+        else available = false;
+    }
+
+    public virtual void redrawWithNewParams()
+    {
+        // Always ends in setOn, even for an entry not currently shown.
+        if (carId == "buggy_1" || carId == "stage_1") available = true;
+        else showAvailability();
+        setOn();
+    }
+
+    public virtual void setOn()
+    {
+        Debug.Log(gameObject.name + " set ON " + UnityEngine.Random.Range(0, 9999));
+        isOn = true;
+        isSelected = true;
+        bool isAvailable = available;
+        Vector3 lockPos;
+        if (!isAvailable)
+        {
+            // The buy and hire buttons are optional, but selectButton and padLock must be
+            // assigned.
+            if (buyButton != null)
+            {
+                Debug.Log("show b");
+                buyButton.showButton();
+            }
+            if (hireButton != null)
+            {
+                // Stages can only be bought, never hired.
+                if (itemType == ChooseRide.ItemType.STAGE) hireButton.hideButton();
+                else hireButton.showButton();
+            }
+            selectButton.hideButton();
+            if (itemType == ChooseRide.ItemType.STAGE)
+            {
+                lockPos = padLock.transform.position;
+                // The padlock sits lower for stages (-1.25) than for cars (0).
+                lockPos.y = -1.25f;
+                padLock.transform.position = lockPos;
+            }
+            else {
+                lockPos = padLock.transform.position;
+                lockPos.y = 0;
+                padLock.transform.position = lockPos;
+            }
+            showGO(padLock);
+        } else {
+            if (buyButton != null) buyButton.hideButton();
+            if (hireButton != null) hireButton.hideButton();
+            selectButton.showButton();
+            lockPos = padLock.transform.position;
+            // Moved to y = 100 as well as hidden, so it is out of view even if a renderer gets
+            // re-enabled.
+            lockPos.y = 100;
+            padLock.transform.position = lockPos;
+            hideGO(padLock);
+        }
+        showGO(stats);
+        showGO(buggy);
+    }
+
+    public virtual void setOff()
+    {
+        Debug.Log(gameObject.name + " set off " + UnityEngine.Random.Range(0, 9999));
+        isOn = false;
+        isSelected = false;
+        if (buyButton != null) buyButton.hideButton();
+        if (hireButton != null) hireButton.hideButton();
+        selectButton.hideButton();
+        hideGO(stats);
+        hideGO(buggy);
+        Vector3 lockPos = padLock.transform.position;
+        lockPos.y = 100;
+        padLock.transform.position = lockPos;
+        hideGO(padLock);
+    }
+
+    /// <summary>
+    /// Includes inactive children, while showGO below does not.
+    /// </summary>
+    public virtual void hideGO(GameObject go)
+    {
+        Renderer r;
+        if (go != null)
+        {
+            int par = 0;
+            Component[] ar = go.GetComponentsInChildren(typeof(Renderer), true);
+            for (int count = ar.Length; par < count; par = par + 1)
+            {
+                r = (Renderer)ar[par];
+                r.enabled = false;
+            }
+        }
+    }
+
+    public virtual void showGO(GameObject go)
+    {
+        Renderer r;
+        if (go != null)
+        {
+            int par = 0;
+            Component[] ar = go.GetComponentsInChildren(typeof(Renderer));
+            for (int count = ar.Length; par < count; par = par + 1)
+            {
+                r = (Renderer)ar[par];
+                r.enabled = true;
+            }
+        }
+    }
+
+    [Serializable]
+    public enum ItemType
+    {
+        CAR = 0,
+        STAGE = 1,
+    }
+}

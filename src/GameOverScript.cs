@@ -1,0 +1,21 @@
+using System;
+using Boo.Lang.Runtime;
+
+[Serializable]
+public class GameOverScript : UnityEngine.MonoBehaviour
+{
+    public TextDisplay scoreDisplay;
+
+    public TextDisplay bestScoreDisplay;
+
+    public GameOverScript()
+    {
+    }
+
+    public virtual void Start()    {
+        int score = UnityEngine.PlayerPrefs.GetInt("_currentScore", 0);
+        this.scoreDisplay.DrawText(System.Convert.ToString(RuntimeServices.op_Addition(String.Empty , score)));
+        int bestScore = UnityEngine.PlayerPrefs.GetInt("_bestScore", 0);
+        this.bestScoreDisplay.DrawText(System.Convert.ToString(RuntimeServices.op_Addition(String.Empty , bestScore)));
+    }
+}

@@ -1,0 +1,135 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class InteractiveScene : MonoBehaviour
+{
+	
+	
+    public Transform mainCamera;
+	public bool syncCameras = true;
+	public RayCastManager interfaceRayCastmanager;
+	public RayCastManager mainRayCastManager;
+	public bool useSceneRayCast;
+	
+	
+	
+	protected bool GameReady;
+	
+	protected int excessTouches;
+	
+
+
+
+
+	
+	bool forceStartGame = false;
+	
+	int gameStartCount = 0;// the game is not ready until the scene update has run at least once. (some actions are done in update)
+	int framewait = 1;
+
+	virtual public void OnResourceLoaded(Notification notification ){
+		
+		StartPostLoad();
+		forceStartGame=true;
+	}
+	
+	virtual public void StartGameReady()
+	{
+
+		// The count must pass framewait, so with framewait 1 readiness lands on the third call,
+		// after scene updates have run.
+		if (gameStartCount>framewait)
+		{
+			Debug.Log("start everything");
+			NotificationCenter.DefaultCenter().PostNotification(gameObject, "OnStartGameReady");
+			GameReady=true;
+		}else
+			gameStartCount++;
+	}
+	
+	virtual public  void Awake(){
+		GameObject cam = GameObject.Find("_MainCamera");
+		if (cam!=null)
+			mainCamera  = cam.transform;
+		
+		// The component is added to the object found as "_MainCamera"; when useSceneRayCast is off
+		// no scene ray cast manager is created here.
+		if (mainCamera!=null && useSceneRayCast ){
+			mainRayCastManager = cam.AddComponent(typeof(RayCastManager)) as RayCastManager;
+			
+			mainRayCastManager.layerMask = 1;
+			useSceneRayCast=true;
+		}
+		
+		
+		// Both Awake and OnResourceLoaded run the post-load step and arm the start countdown, so
+		// either path leads to readiness.
+		StartPostLoad();
+
+		forceStartGame=true;
+		
+	}
+	virtual public void  StartPostLoad (){
+		
+		GameObject interfaceCamera = GameObject.Find("InterfaceCamera");
+		if (interfaceCamera==null){
+			interfaceCamera = new GameObject("InterfaceCamera");
+			interfaceRayCastmanager = interfaceCamera.AddComponent(typeof(RayCastManager)) as RayCastManager;
+		}else{
+			interfaceRayCastmanager = interfaceCamera.GetComponent(typeof(RayCastManager)) as RayCastManager;
+		}
+		// Layer mask for interface ray casts; a newly created InterfaceCamera gets the manager
+		// added, a found one must already carry it.
+		interfaceRayCastmanager.layerMask=5120;
+		
+	}
+	
+	virtual public void Update () {
+		
+		// Orientation is refreshed every frame, before and after the game is ready.
+		EnvironmentCenter.DefaultCenter().orientateDevice();
+		if (GameReady)
+			GameUpdate();
+		else{
+			if (forceStartGame)
+				StartGameReady();
+		}
+	}
+	
+	virtual public void GameUpdate(){
+		
+		bool useInterfaceCamera = true;
+		
+		ProxyTouch[] touches = ProxyTouchManager.DefaultManager().touches();
+		
+		Debug.Log("touches " + touches.Length);
+		if (useInterfaceCamera)
+			touches = interfaceRayCastmanager.updateTouch(touches);
+		if (useSceneRayCast)
+			touches = mainRayCastManager.updateTouch(touches);
+		
+		// Counts touches that began this frame and were left after both ray casts.
+		excessTouches = 0;
+		foreach (ProxyTouch  proxyTouch in touches){
+			if (proxyTouch.phase == ProxyTouchPhase.Began)
+				excessTouches++;
+		}
+		
+	}
+	
+	virtual public void FixedUpdate() {
+	
+		if (GameReady)
+		{
+		}
+}
+	
+	virtual public void LateUpdate(){
+		if (GameReady && mainCamera!=null)
+		{
+		}
+	}
+	
+	
+}

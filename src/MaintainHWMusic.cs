@@ -1,0 +1,17 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+
+[Serializable]
+public class MaintainHWMusic : MonoBehaviour
+{
+	
+	public AudioSource myMusic ;
+    float currentMusicTime ;
+
+    public virtual void OnApplicationPause(bool tempBool)
+    {
+        if (tempBool == true) return;
+		
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+[System.Serializable]
+public class MakePersistent : MonoBehaviour {
+	
+	public virtual void Start() {
+		
+	}
+	
+	
+
+}
