@@ -29,7 +29,7 @@ public class AdDisplayer : DynamicTextRolloverButton
         this.transform.position = vector;
     }
 
-    public override void showMe()
+    public virtual void showMe()
     {
         this.rend.enabled = true;
         UnityEngine.GameObject gameObject = this.gameObject;
@@ -40,7 +40,7 @@ public class AdDisplayer : DynamicTextRolloverButton
         iTween.MoveTo(gameObject, hashtable);
     }
 
-    public override void hideFull()
+    public virtual void hideFull()
     {
         this.rend.enabled = false;
         UnityEngine.Vector3 vector = this.transform.position;
@@ -48,7 +48,7 @@ public class AdDisplayer : DynamicTextRolloverButton
         this.transform.position = vector;
     }
 
-    public override System.Collections.IEnumerator hideMe()
+    public virtual System.Collections.IEnumerator hideMe()
     {
         UnityEngine.GameObject gameObject = this.gameObject;
         Hashtable hashtable = (Hashtable)(new Hash());

@@ -87,7 +87,7 @@ public class DuneRiderInteractiveScene : InteractiveScene
     public override void calibrateAccelerometer()
     {
         UnityEngine.Vector3 wantedDeadZone = new UnityEngine.Vector3(-0.7f, 0, -0.7f);
-        UnityEngine.MonoBehaviour.print(System.Convert.ToString(RuntimeServices.op_Addition(System.Convert.ToString(RuntimeServices.op_Addition(System.Convert.ToString(RuntimeServices.op_Addition(System.Convert.ToString("deadzone :"), wantedDeadZone.x), " "), wantedDeadZone.y), " "), wantedDeadZone.z)));
+        UnityEngine.MonoBehaviour.print("deadzone :" + wantedDeadZone.x + " " + wantedDeadZone.y + " " + wantedDeadZone.z);
         this.createCalibrationMatrix(wantedDeadZone);
     }
 

@@ -62,6 +62,7 @@ public class InteractiveScene : MonoBehaviour
 			useSceneRayCast=true;
 		}
 		
+		NotificationCenter.DefaultCenter().AddObserver(gameObject, "OnResourceLoaded");
 		
 		// Both Awake and OnResourceLoaded run the post-load step and arm the start countdown, so
 		// either path leads to readiness.
@@ -131,5 +132,17 @@ public class InteractiveScene : MonoBehaviour
 		}
 	}
 	
+	virtual public void Start(){}
+	virtual public void OnApplicationPause(bool tempBool){}
+	virtual public Vector3 processAccelerometer(){ return Input.acceleration; }
+	virtual public void calibrateAccelerometer(){}
+	virtual public void createCalibrationMatrix(Vector3 wantedDeadZone){}
+	virtual public Vector3 getAccelerometer(Vector3 accelerator){ return accelerator; }
+	virtual public void pauseGame(){}
+	virtual public void goNextScene(){}
+	virtual public int getScore(){ return 0; }
+	virtual public void endGame(){}
+	virtual public void actualGameOver(){}
+	virtual public void OnGameOver(){}
 	
 }

@@ -108,5 +108,10 @@ public class QuadManager : MonoBehaviour
 	
 		return 0;
 	}
+	public virtual float letterSpace(int id){ return 0; }
+	public virtual float[] getRectUV(int id){ return null; }
+	public virtual int[] getUVArray(string str){ return null; }
+	public virtual UVQuad[] getLetterQuads(string str){ return null; }
+	public virtual UVQuad getQuad(int id){ return null; }
 	
 }

@@ -32,7 +32,7 @@ public class SelectObject : DynamicTextRolloverButton{
 	/// <summary>
 	/// Overridden empty, so the base rollover update never runs for this button.
 	/// </summary>
-	public override void Update(){}
+	public virtual void Update(){}
 	
 			public override void Main(){}
 }

@@ -145,4 +145,7 @@ public class TextDisplay : MonoBehaviour
 		textModel.populateMesh();
 		
 	}
+	public virtual void reDrawText(string text, float remaining){}
+	public virtual float remainingTime(){ return 0; }
+	public virtual void clearMe(){}
 }

@@ -1,0 +1,33 @@
+// Shared by the tests: every test starts from a fresh engine state with the example's builders
+// registered, and the tests run one at a time since the engine state is static.
+using System;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+    protected GameTest()
+    {
+        Host.Reset();
+        PlayerPrefs.DeleteAll();
+        Game.Register();
+    }
+
+    public void Dispose()
+    {
+        Host.Reset();
+    }
+
+    /// <summary>Runs frames until the condition holds, for at most the given game time.</summary>
+    protected static bool StepUntil(Func<bool> condition, float seconds)
+    {
+        for (float t = 0; t < seconds; t += Host.frameTime)
+        {
+            if (condition()) return true;
+            Host.Frame();
+        }
+        return condition();
+    }
+}
