@@ -53,8 +53,6 @@ public class BuyCoinsButton : DynamicTextRolloverButton{
 	}
 	
 	public virtual void purchaseCompleted(){
-		// Coins are granted here, on the completion callback, not when the purchase starts.
-		ShopCenter.DefaultCenter().addCoins(coinValue);
 		Invoke("nowAvailable",0.5f);
 	}
 	

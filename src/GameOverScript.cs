@@ -13,9 +13,9 @@ public class GameOverScript : UnityEngine.MonoBehaviour
     }
 
     public virtual void Start()    {
-        int score = UnityEngine.PlayerPrefs.GetInt("_currentScore", 0);
+        int score = UnityEngine.PlayerPrefs.GetInt("_gameFinalScore", 0);
         this.scoreDisplay.DrawText(System.Convert.ToString(RuntimeServices.op_Addition(String.Empty , score)));
-        int bestScore = UnityEngine.PlayerPrefs.GetInt("_bestScore", 0);
+        int bestScore = UnityEngine.PlayerPrefs.GetInt("_gameBestScore", 0);
         this.bestScoreDisplay.DrawText(System.Convert.ToString(RuntimeServices.op_Addition(String.Empty , bestScore)));
     }
 }

@@ -41,8 +41,7 @@ public class ManagePowerUp : MonoBehaviour {
 			newFuel=120;
 		}
 		else if(tempBuggyKey=="buggy_3"){
-			// buggy_3 shows 2 nitros here but ScoreManagement gives 3.
-			newNitros=2;
+			newNitros=3;
 			newFuel=150;
 		}
 		else if(tempBuggyKey=="buggy_4"){

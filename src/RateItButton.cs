@@ -23,7 +23,7 @@ public class RateItButton : DynamicTextRolloverButton
     public override void Start()
     {
         base.Start();
-        if (PlayerPrefs.GetInt("_bestScore", 0) < 6000 || PlayerPrefs.GetString("hasRated", "no") == "yup")
+        if (PlayerPrefs.GetInt("_gameBestScore", 0) < 6000 || PlayerPrefs.GetString("hasRated", "no") == "yup")
         {
             this.hideButton();
         }

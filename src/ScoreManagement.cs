@@ -35,7 +35,7 @@ public class ScoreManagement : MonoBehaviour {
 		string tempBuggyKey=selectedBuggy;
 		
 		// These starting values must stay in step with ManagePowerUp.updatePowerDisplay, which
-		// shows them before the run; buggy_3 differs there (2 nitros here 3).
+		// shows them before the run.
 		if(tempBuggyKey=="buggy_1"){
 			nitros=0;
 			fuelAmount=100;

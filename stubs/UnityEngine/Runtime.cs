@@ -43,7 +43,11 @@ namespace UnityEngine
         internal static void Reset()
         {
             loadedLevelName = "";
+            isEditor = false;
             openedURLs.Clear();
+            Screen.width = 480;
+            Screen.height = 320;
+            Screen.orientation = ScreenOrientation.LandscapeLeft;
         }
     }
 

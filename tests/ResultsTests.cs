@@ -1,0 +1,232 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading.Tasks;
+using UnityEngine;
+using Xunit;
+
+public class ResultsTests : GameTest, IDisposable
+{
+    // Answers the game's web requests on this machine by path (others get 404) and records them.
+    sealed class Server : IDisposable
+    {
+        readonly HttpListener listener = new HttpListener();
+        public readonly Dictionary<string, byte[]> pages = new Dictionary<string, byte[]>();
+        public readonly List<string> requests = new List<string>();
+
+        public Server()
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            string address = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+            probe.Stop();
+            listener.Prefixes.Add(address);
+            listener.Start();
+            Environment.SetEnvironmentVariable("WWW_REDIRECT", address);
+            Task.Run(Serve);
+        }
+
+        public void Page(string path, string text) { pages[path] = Encoding.UTF8.GetBytes(text); }
+
+        void Serve()
+        {
+            while (listener.IsListening)
+            {
+                HttpListenerContext c;
+                try { c = listener.GetContext(); } catch (Exception) { return; }
+                string body = new System.IO.StreamReader(c.Request.InputStream).ReadToEnd();
+                lock (requests) requests.Add(c.Request.Url.AbsolutePath + " " + body);
+                byte[] page;
+                lock (pages) pages.TryGetValue(c.Request.Url.AbsolutePath, out page);
+                c.Response.StatusCode = page == null ? 404 : 200;
+                c.Response.OutputStream.Write(page ?? new byte[0]);
+                c.Response.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            Environment.SetEnvironmentVariable("WWW_REDIRECT", null);
+            listener.Close();
+        }
+    }
+
+    public new void Dispose()
+    {
+        EtceteraAndroid.isAlertOpen = false;
+        EtceteraAndroid.alertTitle = null;
+        AdBinding.bannerShowing = false;
+        TapjoyManager.GetInstance().tapjoyConnectInstance.calls.Clear();
+        base.Dispose();
+    }
+
+    static T Find<T>() where T : UnityEngine.Object
+    {
+        return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
+    }
+
+    static string Shown(string name)
+    {
+        return GameObject.Find(name).GetComponent<TextDisplay>().displayText;
+    }
+
+    static void Load(string scene)
+    {
+        Host.LoadLevel(scene);
+        Host.Step(0.2f);
+    }
+
+    // A finger down on the object and up again, through the interface camera.
+    static void Tap(Component target)
+    {
+        Vector3 p = GameObject.Find("InterfaceCamera").camera.WorldToScreenPoint(target.transform.position);
+        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+        {
+            Input.touches = new[] { new Touch { fingerId = 0, phase = phase, position = p } };
+            Host.Frame();
+        }
+        Input.touches = new Touch[0];
+        Host.Frame();
+    }
+
+    // The device leaves the app and comes back: every live script hears the resume.
+    static void Resume()
+    {
+        foreach (GameObject go in Host.AllObjects())
+            if (go.active) go.SendMessage("OnApplicationPause", false, SendMessageOptions.DontRequireReceiver);
+    }
+
+    // Runs frames a little real time apart, as a web answer takes real time to come.
+    static bool Await(Func<bool> condition)
+    {
+        for (int i = 0; i < 300 && !condition(); i++)
+        {
+            System.Threading.Thread.Sleep(10);
+            Host.Frame();
+        }
+        return condition();
+    }
+
+    static int Coins()
+    {
+        return PlayerPrefs.GetInt("_localCoinBank");
+    }
+
+    [Fact]
+    public void AScoreTyingTheBestKeepsItAndOnlyTheBeatenZoneBestChanges()
+    {
+        PlayerPrefs.SetString("selectedStage", "stage_2");
+        PlayerPrefs.SetInt("_gameFinalScore", 5000);
+        PlayerPrefs.SetInt("_gameBestScore", 5000);
+        PlayerPrefs.SetInt("bestscore_zone_2", 4000);
+        Load("GameOverScene");
+        Assert.Equal("5000", Shown("bestScore"));
+        Assert.Equal("5000", Shown("zoneBest"));
+        Assert.Equal(5000, PlayerPrefs.GetInt("bestscore_zone_2"));
+        Assert.Equal("Zone 2 Best", Shown("zoneBestTitle"));
+    }
+
+    [Fact]
+    public void NextAdServerSwapsOnlyToASideWithTurns()
+    {
+        var ads = AdvertizingCenter.DefaultCenter();
+        Assert.Equal("iAd", ads.getNextServer("local", 2, 1));
+        Assert.Equal("local", ads.getNextServer("local", 2, 0));
+        Assert.Equal("local", ads.getNextServer("iAd", 1, 3));
+        Assert.Equal("iAd", ads.getNextServer("iAd", 0, 3));
+        Assert.Equal("local", ads.getNextServer("none", 0, 0));
+    }
+
+    const string AdList = "<ads><profile name='test' order='order' freq='2' ifreq='1' interval='3'/>"
+        + "<ad url='http://www.example.com/app' image='http://ads.example/ad.png' view='direct'/></ads>";
+
+    // The head of a 64x16 PNG image.
+    static readonly byte[] AdImage = { 0x89, 80, 78, 71, 13, 10, 26, 10, 0, 0, 0, 13, 73, 72, 68, 82, 0, 0, 0, 64, 0, 0, 0, 16 };
+
+    [Fact]
+    public void AdsFromTheServedListTakeTurnsSlideInOpenTheirLinkAndStopInARace()
+    {
+        using var server = new Server();
+        server.Page("/config/ads.xml", AdList);
+        server.pages["/ad.png"] = AdImage;
+        Load("FirstScreenMainGame");
+        Assert.True(Await(() => PlayerPrefs.GetString("iAdProfile") == "test"));
+        Assert.Equal(3, PlayerPrefs.GetInt("iAdInterval"));
+        var ad = Find<AdDisplayer>();
+        float shown = ad.transform.position.y - 3.5f;
+        Assert.False(ad.rend.enabled);
+        // The first turn comes after the default 30 s, then one every 3 s: local twice per iAd.
+        Host.Step(30.1f - Time.time);
+        var turns = new List<string>();
+        for (int i = 0; i < 5; i++)
+        {
+            System.Threading.Thread.Sleep(100);
+            Host.Step(2.4f);
+            turns.Add(AdBinding.bannerShowing ? "iAd" : ad.rend.enabled && ad.transform.position.y == shown ? "local" : "-");
+            if (i == 0)
+            {
+                Assert.Equal(64, ad.mat.mainTexture.width);
+                Tap(ad);
+                Assert.Equal(new[] { "http://www.example.com/app" }, Application.openedURLs);
+            }
+            Host.Step(0.6f);
+        }
+        Assert.Equal(new[] { "local", "iAd", "local", "local", "iAd" }, turns);
+        Load("DuneDesert");
+        Assert.False(AdBinding.bannerShowing);
+        Assert.False(ad.rend.enabled);
+        Assert.Equal(shown + 3.5f, ad.transform.position.y);
+    }
+
+    [Fact]
+    public void AFailedAdListFetchStopsTheSavedTurns()
+    {
+        // Turns saved by an earlier run give a banner at once; without a list they must end.
+        PlayerPrefs.SetInt("locFreq", 1);
+        PlayerPrefs.SetInt("iAdFreq", 1);
+        PlayerPrefs.SetInt("iAdInterval", 2);
+        using var server = new Server();
+        Load("FirstScreenMainGame");
+        Assert.True(AdBinding.bannerShowing);
+        Assert.True(Await(() => server.requests.Count == 1));
+        System.Threading.Thread.Sleep(100);
+        Host.Step(5);
+        Assert.Single(server.requests);
+        Assert.False(AdBinding.bannerShowing);
+        Assert.False(Find<AdDisplayer>().rend.enabled);
+    }
+
+    [Fact]
+    public void ResumingAddsTheCoinsThePurchasesServerReports()
+    {
+        Load("FirstLoadScene");
+        Host.Step(6);
+        int coins = Coins();
+        using var server = new Server();
+        server.Page("/mobile/currency/purchase_get2.php", "250");
+        Resume();
+        Assert.True(Await(() => Coins() == coins + 250));
+        Assert.Equal("Congratulations", EtceteraAndroid.alertTitle);
+        Assert.Equal("/mobile/currency/purchase_get2.php user_id=" + iPhoneSettings.uniqueIdentifier + "&game_id=2", server.requests[0]);
+    }
+
+    [Fact]
+    public void ANoneAnswerOrAServerErrorAddsNoCoins()
+    {
+        Load("FirstLoadScene");
+        Host.Step(6);
+        int coins = Coins();
+        using var server = new Server();
+        server.Page("/mobile/currency/purchase_get2.php", "none");
+        Resume();
+        Assert.True(Await(() => server.requests.Count == 1));
+        server.pages.Clear();
+        Resume();
+        Assert.True(Await(() => server.requests.Count == 2));
+        System.Threading.Thread.Sleep(100);
+        Host.Frame();
+        Assert.Equal(coins, Coins());
+    }
+}
