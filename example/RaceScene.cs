@@ -7,11 +7,10 @@ public static partial class Game
     /// <summary>The race's interface lies far above the landscape, out of the buggy's way.</summary>
     public static readonly Vector3 RaceUI = new Vector3(0, 5000, 0);
 
-    public static readonly string[] RaceScenes = { "DuneDesert", "NightDesert", "RockyMountains", "RockyRaceTrack", "StackMap", "snowFieldScene" };
-
     static partial void RegisterRace()
     {
-        foreach (string scene in RaceScenes) Host.RegisterScene(scene, BuildRace);
+        foreach (string scene in new[] { "DuneDesert", "NightDesert", "RockyMountains", "RockyRaceTrack", "StackMap", "snowFieldScene" })
+            Host.RegisterScene(scene, BuildRace);
         for (int i = 1; i <= 10; i++)
         {
             int n = i;
@@ -27,8 +26,8 @@ public static partial class Game
         Host.RegisterPrefab("pickupFuel", () => RacePickup<FuelPickUp>("pickupFuel", Vector3.zero));
         Host.RegisterPrefab("pickupNOS", () => RacePickup<NitroPickup>("pickupNOS", Vector3.zero));
         Host.RegisterPrefab("pickupMultiplier", () => RacePickup<MultiplierPickup>("pickupCog", Vector3.zero));
-        Host.RegisterPrefab("gamecomponents/_GameInstructions_Asset", () => Parts.Blank("_GameInstructions").gameObject);
-        Host.RegisterPrefab("gamecomponents/_GameInstructions_Asset_low", () => Parts.Blank("_GameInstructions").gameObject);
+        Host.RegisterPrefab("gamecomponents/_GameInstructions_Asset", () => Parts.Blank("_GameInstructions_Asset").gameObject);
+        Host.RegisterPrefab("gamecomponents/_GameInstructions_Asset_low", () => Parts.Blank("_GameInstructions_Asset_low").gameObject);
     }
 
     static void BuildRace()

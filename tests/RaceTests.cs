@@ -12,7 +12,7 @@ public class RaceTests : GameTest
     {
         PlayerPrefs.SetString("selectedBuggy", buggyName);
         Host.LoadLevel("DuneDesert");
-        Host.Step(1f);
+        Host.Step(1.1f);
         buggy = Find<BuggyController>();
         score = Find<ScoreManagement>();
         jump = Find<InGameScoreDisplay>();
@@ -130,7 +130,7 @@ public class RaceTests : GameTest
         Assert.True(car.upInput.isOn && car.upSelected && !car.downInput.isOn);
         // Rear wheel drive at speed factor 0.4: front 1.36*0.3*600*0.3, rear 1.36*0.3*200*2.
         Assert.Equal(new[] { 73.44f, 73.44f, 163.2f, 163.2f }, wheels.Select(w => (float)System.Math.Round(w.motorTorque, 2)));
-        Assert.All(wheels, w => Assert.Equal(0f, w.brakeTorque + w.steerAngle));
+        Assert.All(wheels, w => Assert.True(w.brakeTorque == 0 && w.steerAngle == 0));
         Assert.Equal(0.00712f, wheels[0].sidewaysFriction.stiffness, 5);
         Assert.Equal(0.006336f, wheels[3].sidewaysFriction.stiffness, 5);
         Touch(TouchPhase.Began, At("right"));
@@ -247,6 +247,7 @@ public class RaceTests : GameTest
     public void SwipeTurnsTheBuggyPushesOnReleaseAtMostEveryHalfSecondAndInAJumpTellsTheScore()
     {
         Race();
+        // On its roof no wheel is down and no jump is recorded, so a swipe may push it.
         Land(true);
         Host.Step(0.1f);
         Vector3 torque = Swipe();

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -53,13 +54,24 @@ public class ResultsTests : GameTest, IDisposable
         }
     }
 
+    // The plug-ins' static state outlives Host.Reset: each test starts and ends with it clear.
+    public ResultsTests()
+    {
+        ClearPlugins();
+    }
+
     public new void Dispose()
+    {
+        ClearPlugins();
+        base.Dispose();
+    }
+
+    static void ClearPlugins()
     {
         EtceteraAndroid.isAlertOpen = false;
         EtceteraAndroid.alertTitle = null;
         AdBinding.bannerShowing = false;
         TapjoyManager.GetInstance().tapjoyConnectInstance.calls.Clear();
-        base.Dispose();
     }
 
     static T Find<T>() where T : UnityEngine.Object
@@ -109,9 +121,153 @@ public class ResultsTests : GameTest, IDisposable
         return condition();
     }
 
+    // A hidden object too, as scripts keep references to them.
+    static T Any<T>() where T : Component
+    {
+        return Host.AllObjects().Select(go => go.GetComponent<T>()).First(c => c != null);
+    }
+
+    static ScoreManagement Race(string stage, string scene)
+    {
+        PlayerPrefs.SetString("selectedStage", stage);
+        Load(scene);
+        return Find<ScoreManagement>();
+    }
+
+    static int Clicks()
+    {
+        return InterfaceSounds.DefaultCenter().clickSound.playCount;
+    }
+
     static int Coins()
     {
         return PlayerPrefs.GetInt("_localCoinBank");
+    }
+
+    [Fact]
+    public void RunningOutOfFuelSavesTheRunAndTheResultsPayTheAwardOnce()
+    {
+        PlayerPrefs.SetInt("_gameBestScore", 9000);
+        PlayerPrefs.SetInt("bestscore_zone_3", 1000);
+        var score = Race("stage_3", "RockyMountains");
+        score.addJumpScore(610);
+        score.pickUpCoin();
+        score.fuelAmount = 0.01f;
+        Find<BuggyController>().rigidbody.velocity = new Vector3(0, 0, 30);
+        Vector3 up = GameObject.Find("InterfaceCamera").camera.WorldToScreenPoint(GameObject.Find("up").transform.position);
+        Input.touches = new[] { new Touch { phase = TouchPhase.Began, position = up } };
+        Host.Step(0.2f);
+        Input.touches = new Touch[0];
+        Assert.Equal(2440, PlayerPrefs.GetInt("_gameFinalScore"));
+        Assert.Equal(24, PlayerPrefs.GetInt("_gameCoinAward"));
+        Host.Step(1.2f);
+        Assert.Equal("RockyMountains", Application.loadedLevelName);
+        Host.Step(0.3f);
+        Assert.Equal("GameOverScene", Application.loadedLevelName);
+        Assert.Equal(124, Coins());
+        string[] names = { "coinAwarded", "coinCollected", "coinTotal", "finalScore", "bestScore", "zoneBest", "zoneBestTitle" };
+        Assert.Equal(new[] { "24", "100", "124", "2440", "9000", "2440", "Zone 3 Best" }, names.Select(Shown));
+        Assert.Equal("zone3", Any<ButtonGameCenterLeaderboard>().leaderboard);
+        Assert.Equal(2440, PlayerPrefs.GetInt("bestscore_zone_3"));
+        Assert.Equal(9000, PlayerPrefs.GetInt("_gameBestScore"));
+        Load("GameOverScene");
+        Assert.Equal(124, Coins());
+    }
+
+    [Fact]
+    public void ExitGameOnTheExitAlertEndsTheRaceAndResumeDoesNot()
+    {
+        var score = Race("stage_1", "DuneDesert");
+        score.addJumpScore(500);
+        var exit = Find<ResetSceneButton>();
+        Tap(exit);
+        Assert.Equal("Exit Game", EtceteraAndroid.alertTitle);
+        EtceteraAndroid.pressAlertButton("Resume");
+        Host.Step(2);
+        Assert.False(PlayerPrefs.HasKey("_gameFinalScore"));
+        Tap(exit);
+        EtceteraAndroid.pressAlertButton("Exit Game");
+        Host.Step(1.6f);
+        Assert.Equal("GameOverScene", Application.loadedLevelName);
+        Assert.Equal(500, PlayerPrefs.GetInt("_gameFinalScore"));
+        Assert.Equal(5, Coins());
+    }
+
+    [Fact]
+    public void HelpShowsItsScenesAlertSlidesTheRaceInstructionsInAndIsOffOnTheSplash()
+    {
+        Load("DuneRiderSelectStage");
+        Tap(Find<HowToPlayButton>());
+        Assert.Equal("Stage Select", EtceteraAndroid.alertTitle);
+        Race("stage_1", "DuneDesert");
+        var ins = Find<InGameInstructionsController>();
+        Vector3 hidden = ins.topGo.transform.position;
+        Tap(Find<HowToPlayButton>());
+        Assert.Equal("How To Play", EtceteraAndroid.alertTitle);
+        Assert.True(ins.onDisplay);
+        Assert.Equal(hidden - new Vector3(0, 6, 0), ins.topGo.transform.position);
+        EtceteraAndroid.alertTitle = null;
+        Load("DuneRiderSplash");
+        var help = Find<HowToPlayButton>();
+        Tap(help);
+        Assert.Null(EtceteraAndroid.alertTitle);
+        Assert.Equal("", help.displayText.displayText);
+    }
+
+    [Fact]
+    public void LinksOpenOnceASecondAndRatingShowsFromABestOf6000AndOpensTheStoreOnce()
+    {
+        PlayerPrefs.SetInt("_gameBestScore", 5999);
+        Load("FirstScreenMainGame");
+        Assert.Null(Find<RateItButton>());
+        var link = GameObject.Find("moreGamesButton").transform;
+        Tap(link);
+        Tap(link);
+        Host.Step(1);
+        Tap(link);
+        Assert.Equal(new[] { "http://www.example.com/games", "http://www.example.com/games" }, Application.openedURLs);
+        Tap(GameObject.Find("freeCoinsButton").transform);
+        Assert.Equal("showOffers", TapjoyManager.GetInstance().tapjoyConnectInstance.calls.Single().method);
+        Application.openedURLs.Clear();
+        PlayerPrefs.SetInt("_gameBestScore", 6000);
+        Load("FirstScreenMainGame");
+        var rate = Find<RateItButton>();
+        Tap(rate);
+        Host.Step(1);
+        Tap(rate);
+        Assert.Single(Application.openedURLs, u => u.StartsWith("market://"));
+        Load("FirstScreenMainGame");
+        Assert.Null(Find<RateItButton>());
+    }
+
+    [Fact]
+    public void MusicButtonsSwapLeaderboardWaitsASecondButtonsClickAndResumesCountOnceOver12()
+    {
+        using var server = new Server();
+        Load("FirstLoadScene");
+        Host.Step(4);
+        var music = Any<ButtonMusicCenter>();
+        var stop = Any<ButtonMusicStop>();
+        Assert.False(music.gameObject.active || stop.gameObject.active);
+        music.musicFinished();
+        int clicks = Clicks();
+        Tap(music);
+        Assert.True(stop.gameObject.active);
+        Assert.False(music.gameObject.active);
+        Assert.Equal(clicks + 1, Clicks());
+        var board = Any<ButtonGameCenterLeaderboard>();
+        board.showButton();
+        Tap(board);
+        Tap(board);
+        Assert.Equal(clicks + 2, Clicks());
+        Host.Step(1);
+        Tap(board);
+        Assert.Equal(clicks + 3, Clicks());
+        Resume();
+        PlayerPrefs.SetString("hasOver12", "yes");
+        Resume();
+        Resume();
+        Assert.Equal(2, PlayerPrefs.GetInt("askRR"));
     }
 
     [Fact]
