@@ -21,7 +21,6 @@ public static partial class Game
         d.coinCollectedDisplay = ResultText("coinCollected", t, 90);
         d.coinTotalDisplay = ResultText("coinTotal", t, 60);
         d.zoneleader = Parts.Button<ButtonGameCenterLeaderboard>("zoneLeaderboard", t, new Vector3(60, 30, 0));
-        Parts.Button<RateItButton>("rateButton", t, new Vector3(240, 30, 0));
         Parts.Button<GoSceneButton>("menuButton", t, new Vector3(420, 30, 0)).destinationScene = "FirstScreenMainGame";
     }
 

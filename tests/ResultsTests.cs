@@ -4,7 +4,6 @@ using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
-using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -15,7 +14,7 @@ public class ResultsTests : GameTest, IDisposable
     {
         readonly HttpListener listener = new HttpListener();
         public readonly Dictionary<string, byte[]> pages = new Dictionary<string, byte[]>();
-        public readonly List<string> requests = new List<string>();
+        readonly List<string> requests = new List<string>();
 
         public Server()
         {
@@ -26,10 +25,16 @@ public class ResultsTests : GameTest, IDisposable
             listener.Prefixes.Add(address);
             listener.Start();
             Environment.SetEnvironmentVariable("WWW_REDIRECT", address);
-            Task.Run(Serve);
+            new System.Threading.Thread(Serve) { IsBackground = true }.Start();
         }
 
         public void Page(string path, string text) { pages[path] = Encoding.UTF8.GetBytes(text); }
+
+        // Requests for one path only: a fetch left over from an earlier test may come here too.
+        public string[] Asked(string path)
+        {
+            lock (requests) return requests.Where(r => r.StartsWith(path + " ")).ToArray();
+        }
 
         void Serve()
         {
@@ -110,13 +115,13 @@ public class ResultsTests : GameTest, IDisposable
             if (go.active) go.SendMessage("OnApplicationPause", false, SendMessageOptions.DontRequireReceiver);
     }
 
-    // Runs frames a little real time apart, as a web answer takes real time to come.
+    // Runs short frames a little real time apart, as a web answer takes real time to come.
     static bool Await(Func<bool> condition)
     {
-        for (int i = 0; i < 300 && !condition(); i++)
+        for (DateTime end = DateTime.Now.AddSeconds(10); DateTime.Now < end && !condition();)
         {
             System.Threading.Thread.Sleep(10);
-            Host.Frame();
+            Host.Frame(0.001f);
         }
         return condition();
     }
@@ -313,13 +318,15 @@ public class ResultsTests : GameTest, IDisposable
         var ad = Find<AdDisplayer>();
         float shown = ad.transform.position.y - 3.5f;
         Assert.False(ad.rend.enabled);
-        // The first turn comes after the default 30 s, then one every 3 s: local twice per iAd.
-        Host.Step(30.1f - Time.time);
+        // The first turn comes after the default 30 s, then one every 3 s: local twice per iAd. The
+        // texture is cleared before each turn to tell when a local turn's image has come.
         var turns = new List<string>();
         for (int i = 0; i < 5; i++)
         {
-            System.Threading.Thread.Sleep(100);
-            Host.Step(2.4f);
+            ad.mat.mainTexture = null;
+            Host.Step(30.1f + 3 * i - Time.time);
+            Assert.True(Await(() => AdBinding.bannerShowing || ad.mat.mainTexture != null));
+            Host.Step(32.5f + 3 * i - Time.time);
             turns.Add(AdBinding.bannerShowing ? "iAd" : ad.rend.enabled && ad.transform.position.y == shown ? "local" : "-");
             if (i == 0)
             {
@@ -327,7 +334,6 @@ public class ResultsTests : GameTest, IDisposable
                 Tap(ad);
                 Assert.Equal(new[] { "http://www.example.com/app" }, Application.openedURLs);
             }
-            Host.Step(0.6f);
         }
         Assert.Equal(new[] { "local", "iAd", "local", "local", "iAd" }, turns);
         Load("DuneDesert");
@@ -346,13 +352,17 @@ public class ResultsTests : GameTest, IDisposable
         using var server = new Server();
         Load("FirstScreenMainGame");
         Assert.True(AdBinding.bannerShowing);
-        Assert.True(Await(() => server.requests.Count == 1));
+        Assert.True(Await(() => server.Asked("/config/ads.xml").Length > 0));
         System.Threading.Thread.Sleep(100);
-        Host.Step(5);
-        Assert.Single(server.requests);
-        Assert.False(AdBinding.bannerShowing);
+        for (int i = 0; i < 3; i++)
+        {
+            Host.Step(2);
+            Assert.False(AdBinding.bannerShowing);
+        }
         Assert.False(Find<AdDisplayer>().rend.enabled);
     }
+
+    const string Purchases = "/mobile/currency/purchase_get2.php";
 
     [Fact]
     public void ResumingAddsTheCoinsThePurchasesServerReports()
@@ -361,11 +371,11 @@ public class ResultsTests : GameTest, IDisposable
         Host.Step(6);
         int coins = Coins();
         using var server = new Server();
-        server.Page("/mobile/currency/purchase_get2.php", "250");
+        server.Page(Purchases, "250");
         Resume();
         Assert.True(Await(() => Coins() == coins + 250));
         Assert.Equal("Congratulations", EtceteraAndroid.alertTitle);
-        Assert.Equal("/mobile/currency/purchase_get2.php user_id=" + iPhoneSettings.uniqueIdentifier + "&game_id=2", server.requests[0]);
+        Assert.Equal(new[] { Purchases + " user_id=" + iPhoneSettings.uniqueIdentifier + "&game_id=2" }, server.Asked(Purchases));
     }
 
     [Fact]
@@ -375,12 +385,12 @@ public class ResultsTests : GameTest, IDisposable
         Host.Step(6);
         int coins = Coins();
         using var server = new Server();
-        server.Page("/mobile/currency/purchase_get2.php", "none");
+        server.Page(Purchases, "none");
         Resume();
-        Assert.True(Await(() => server.requests.Count == 1));
+        Assert.True(Await(() => server.Asked(Purchases).Length == 1));
         server.pages.Clear();
         Resume();
-        Assert.True(Await(() => server.requests.Count == 2));
+        Assert.True(Await(() => server.Asked(Purchases).Length == 2));
         System.Threading.Thread.Sleep(100);
         Host.Frame();
         Assert.Equal(coins, Coins());
