@@ -13,6 +13,8 @@ public abstract class GameTest : IDisposable
         Host.Reset();
         PlayerPrefs.DeleteAll();
         Game.Register();
+        // The game's fixed server addresses point at a closed port here unless a test serves them.
+        Environment.SetEnvironmentVariable("WWW_REDIRECT", "http://127.0.0.1:9");
     }
 
     public void Dispose()
