@@ -95,19 +95,6 @@ public class ResultsTests : GameTest, IDisposable
         Host.Step(0.2f);
     }
 
-    // A finger down on the object and up again, through the interface camera.
-    static void Tap(Component target)
-    {
-        Vector3 p = GameObject.Find("InterfaceCamera").camera.WorldToScreenPoint(target.transform.position);
-        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-        {
-            Input.touches = new[] { new Touch { fingerId = 0, phase = phase, position = p } };
-            Host.Frame();
-        }
-        Input.touches = new Touch[0];
-        Host.Frame();
-    }
-
     // The device leaves the app and comes back: every live script hears the resume.
     static void Resume()
     {

@@ -3,19 +3,6 @@ using Xunit;
 
 public class ShopTests : GameTest
 {
-    /// <summary>Touches the object where the interface camera shows it and lifts the finger.</summary>
-    static void Tap(Component button)
-    {
-        Vector3 p = GameObject.Find("InterfaceCamera").camera.WorldToScreenPoint(button.transform.position);
-        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
-        {
-            Input.touches = new[] { new Touch { fingerId = 0, phase = phase, position = p } };
-            Host.Frame();
-        }
-        Input.touches = new Touch[0];
-        Host.Frame();
-    }
-
     static void Tap(string name)
     {
         Tap(GameObject.Find(name).transform);

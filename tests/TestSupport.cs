@@ -32,4 +32,17 @@ public abstract class GameTest : IDisposable
         }
         return condition();
     }
+
+    /// <summary>Touches the object where the interface camera shows it and lifts the finger.</summary>
+    protected static void Tap(Component target)
+    {
+        Vector3 p = GameObject.Find("InterfaceCamera").camera.WorldToScreenPoint(target.transform.position);
+        foreach (TouchPhase phase in new[] { TouchPhase.Began, TouchPhase.Ended })
+        {
+            Input.touches = new[] { new Touch { fingerId = 0, phase = phase, position = p } };
+            Host.Frame();
+        }
+        Input.touches = new Touch[0];
+        Host.Frame();
+    }
 }
