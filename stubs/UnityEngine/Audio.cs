@@ -12,7 +12,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
 
         // Stand-in only: how many times Play was called.
         public int playCount;

@@ -14,9 +14,6 @@ namespace UnityEngine
         // Vertical, in degrees.
         public float fieldOfView = 60f;
         public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-        public float depth;
-        public int cullingMask = -1;
 
         // Width over height; the screen's unless set.
         public float aspect

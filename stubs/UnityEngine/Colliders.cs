@@ -274,15 +274,11 @@ namespace UnityEngine
     public class Collision
     {
         internal Collider otherCollider;
-        internal Vector3 velocity;
 
         public Collider collider { get { return otherCollider; } }
         public GameObject gameObject { get { return otherCollider.gameObject; } }
         public Rigidbody rigidbody { get { return otherCollider.attachedRigidbody; } }
 
         public Transform transform { get { return otherCollider.transform; } }
-
-        // The other body's velocity minus this one's.
-        public Vector3 relativeVelocity { get { return velocity; } }
     }
 }

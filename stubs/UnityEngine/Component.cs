@@ -60,12 +60,7 @@ namespace UnityEngine
 
         public void Invoke(string methodName, float time)
         {
-            Host.AddInvoke(this, methodName, time, -1f);
-        }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Host.AddInvoke(this, methodName, time, repeatRate);
+            Host.AddInvoke(this, methodName, time);
         }
 
         public void CancelInvoke()
@@ -91,11 +86,6 @@ namespace UnityEngine
         public Coroutine StartCoroutine(string methodName)
         {
             return StartCoroutine((IEnumerator)Host.FindMethod(GetType(), methodName, null).Invoke(this, null));
-        }
-
-        public void StopAllCoroutines()
-        {
-            Host.StopCoroutines(this);
         }
 
         public static void print(object message)

@@ -252,14 +252,5 @@ namespace UnityEngine
             return Host.AllObjects().FirstOrDefault(go => go.active && go.tag == tag);
         }
 
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return FindWithTag(tag);
-        }
-
-        public static GameObject[] FindGameObjectsWithTag(string tag)
-        {
-            return Host.AllObjects().Where(go => go.active && go.tag == tag).ToArray();
-        }
     }
 }

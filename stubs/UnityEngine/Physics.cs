@@ -7,9 +7,7 @@ namespace UnityEngine
 {
     public static class Physics
     {
-        public const int IgnoreRaycastLayer = 1 << 2;
-        public const int DefaultRaycastLayers = ~IgnoreRaycastLayer;
-        public const int AllLayers = -1;
+        public const int DefaultRaycastLayers = ~(1 << 2);
 
         private static Vector3 gravityValue = new Vector3(0f, -9.81f, 0f);
         private static HashSet<(Collider, Collider)> triggerPairs = new HashSet<(Collider, Collider)>();
@@ -146,18 +144,11 @@ namespace UnityEngine
                 }
                 else
                 {
-                    Vector3 va = Velocity(a), vb = Velocity(b);
-                    Send(a, message, new Collision { otherCollider = b, velocity = vb - va });
-                    Send(b, message, new Collision { otherCollider = a, velocity = va - vb });
+                    Send(a, message, new Collision { otherCollider = b });
+                    Send(b, message, new Collision { otherCollider = a });
                 }
             }
             stepCount++;
-        }
-
-        private static Vector3 Velocity(Collider c)
-        {
-            Rigidbody body = c.attachedRigidbody;
-            return body != null ? body.velocity : Vector3.zero;
         }
 
         private static void Send(Collider to, string message, object value)

@@ -64,12 +64,6 @@ namespace UnityEngine
             get { return sharedMaterialValue; }
             set { sharedMaterialValue = value; }
         }
-
-        public Material sharedMaterial
-        {
-            get { return sharedMaterialValue; }
-            set { sharedMaterialValue = value; }
-        }
     }
 
     public class MeshRenderer : Renderer
@@ -228,7 +222,5 @@ namespace UnityEngine
 
     public class Light : Behaviour
     {
-        public float intensity = 1f;
-        public Color color = Color.white;
     }
 }

@@ -14,9 +14,7 @@ namespace UnityEngine
         public Vector3 centerOfMass;
         public float mass = 1f;
         public float drag;
-        public float angularDrag = 0.05f;
         public bool isKinematic;
-        public bool useGravity = true;
 
         public Vector3 position
         {

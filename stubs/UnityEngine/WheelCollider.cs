@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         public float spring;
         public float damper;
-        public float targetPosition;
     }
 
     public struct WheelFrictionCurve
@@ -58,15 +57,6 @@ namespace UnityEngine
         internal override bool Intersect(Ray ray, float distance, ref RaycastHit hit)
         {
             return false;
-        }
-
-        public bool isGrounded
-        {
-            get
-            {
-                WheelHit hit;
-                return GetGroundHit(out hit);
-            }
         }
 
         // Revolutions per minute that roll the body's speed along the wheel's forward axis.
