@@ -51,6 +51,8 @@ public class BuyItemButton : DynamicTextRolloverButton{
 	public virtual void itemPurchased(){
 		// ManagePowerUp listens for this and redraws the run totals.
 		NotificationCenter.DefaultCenter().PostNotification(this.gameObject,"redrawWithNewParams");
+		// A hire is not kept, so the hired item is taken for this run at once.
+		if(purchaseType=="hire_") GoScene();
 	}
 	
 	public virtual void GoScene(){

@@ -85,14 +85,11 @@ public class ShopTests : GameTest
     [Fact]
     public void BuyingWithCoinsAsksFromFiveHundredAndSendsThePoorToTheCoinShop()
     {
-        PlayerPrefs.SetInt("_localCoinBank", 6000);
+        PlayerPrefs.SetInt("_localCoinBank", 5900);
         PlayerPrefs.SetInt("lastSelectedCar", 1);
         Load("navigation");
         ChooseRide ride = Ride("buggy_2");
         var buy = (BuyItemButton)ride.buyButton;
-        Tap(ride.hireButton);
-        Assert.False(EtceteraAndroid.isAlertOpen);
-        Assert.Equal(5900, Coins());
         Tap(buy);
         Press("Purchase Item", "Cancel");
         Assert.Equal("buy", buy.displayText.displayText);
@@ -113,6 +110,19 @@ public class ShopTests : GameTest
         Press("Not Enough Coins", "Yes Please");
         Assert.True(StepUntil(() => Application.loadedLevelName == "DuneRiderBuyCoins", 2));
         Assert.Equal(400, Coins());
+    }
+
+    [Fact]
+    public void HiringABuggyUnderFiveHundredTakesItForTheRunWithoutAsking()
+    {
+        PlayerPrefs.SetInt("_localCoinBank", 5000);
+        PlayerPrefs.SetInt("lastSelectedCar", 1);
+        Load("navigation");
+        Tap(Ride("buggy_2").hireButton);
+        Assert.False(EtceteraAndroid.isAlertOpen);
+        Assert.Equal(4900, Coins());
+        Assert.Equal("buggy_2", PlayerPrefs.GetString("selectedBuggy"));
+        Assert.True(StepUntil(() => Application.loadedLevelName == "DuneRiderSelectStage", 2));
     }
 
     [Fact]
