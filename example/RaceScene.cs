@@ -128,6 +128,7 @@ public static partial class Game
         trigger.isTrigger = true;
         trigger.radius = 2;
         Parts.Sound(go);
+        go.AddComponent<CoinRotation>();
         if (go.AddComponent<T>() is MultiplierPickup cog) cog.multiplierDisplay = RaceText<TextDisplay>("label", go.transform);
         return go;
     }

@@ -48,13 +48,14 @@ public class CoinRotation : MonoBehaviour
             per = dt / spinTime;
             if (per >= 1) per = 1;
             // Rotates only by the change since the last frame, e.g. at per 0.5 with -180 the total
-            // reaches -90. startRot is never changed, so lastRot stays within one spin.
+            // reaches -90. lastRot is set back when a spin ends, so each spin starts from startRot.
             trans.RotateAround(trans.position, rAxis, -lastRot + startRot + rotationAmount * per);
             lastRot = startRot + rotationAmount * per;
             // per is clamped to exactly 1 above, so this equality test is reliable.
             if (per == 1)
             {
                 rotating = false;
+                lastRot = startRot;
                 passTime = Time.time;
             }
         } else {

@@ -8,9 +8,12 @@ public class DecorationTests : GameTest
     public void CoinRotationTurnsByItsStepAfterEachPauseThroughUpdateCenter()
     {
         var coin = new GameObject("coin").AddComponent<CoinRotation>();
+        coin.rotationAmount = 90;
         Host.Step(2.9f);
         Assert.Equal(0f, coin.transform.eulerAngles.y, 1);
         Host.Step(0.4f);
+        Assert.Equal(90f, coin.transform.eulerAngles.y, 1);
+        Host.Step(3.3f);
         Assert.Equal(180f, coin.transform.eulerAngles.y, 1);
     }
 

@@ -279,6 +279,9 @@ public class RaceTests : GameTest
         int bank = PlayerPrefs.GetInt("_localCoinBank");
         string[] names = { "pickupCoin", "pickupFuel", "pickupNOS", "pickupCog" };
         GameObject[] pickups = names.Select(GameObject.Find).ToArray();
+        System.IO.TextWriter console = System.Console.Out;
+        var log = new System.IO.StringWriter();
+        System.Console.SetOut(log);
         foreach (GameObject p in pickups)
         {
             buggy.transform.position = p.transform.position;
@@ -294,7 +297,10 @@ public class RaceTests : GameTest
         Assert.Equal("a3", bonusCog.multiplierDisplay.displayText);
         Assert.True(pickups[3].transform.localScale.x < 1);
         Host.Step(1f);
+        System.Console.SetOut(console);
         Assert.All(pickups, p => Assert.True(p == null));
+        Assert.DoesNotContain("DestroyMe has no receiver", log.ToString());
+        Assert.DoesNotContain("go was null", log.ToString());
         buggy.transform.position = GameObject.Find("ramp").transform.position;
         Host.Step(0.1f);
         Near(new Vector3(0, 0, 7500), buggy.rigidbody.addedForce);
