@@ -95,13 +95,6 @@ public class ResultsTests : GameTest, IDisposable
         Host.Step(0.2f);
     }
 
-    // The device leaves the app and comes back: every live script hears the resume.
-    static void Resume()
-    {
-        foreach (GameObject go in Host.AllObjects())
-            if (go.active) go.SendMessage("OnApplicationPause", false, SendMessageOptions.DontRequireReceiver);
-    }
-
     // Runs short frames a little real time apart, as a web answer takes real time to come.
     static bool Await(Func<bool> condition)
     {
@@ -255,10 +248,10 @@ public class ResultsTests : GameTest, IDisposable
         Host.Step(1);
         Tap(board);
         Assert.Equal(clicks + 3, Clicks());
-        Resume();
+        Host.ApplicationPause(false);
         PlayerPrefs.SetString("hasOver12", "yes");
-        Resume();
-        Resume();
+        Host.ApplicationPause(false);
+        Host.ApplicationPause(false);
         Assert.Equal(2, PlayerPrefs.GetInt("askRR"));
     }
 
@@ -359,7 +352,7 @@ public class ResultsTests : GameTest, IDisposable
         int coins = Coins();
         using var server = new Server();
         server.Page(Purchases, "250");
-        Resume();
+        Host.ApplicationPause(false);
         Assert.True(Await(() => Coins() == coins + 250));
         Assert.Equal("Congratulations", EtceteraAndroid.alertTitle);
         Assert.Equal(new[] { Purchases + " user_id=" + iPhoneSettings.uniqueIdentifier + "&game_id=2" }, server.Asked(Purchases));
@@ -373,10 +366,10 @@ public class ResultsTests : GameTest, IDisposable
         int coins = Coins();
         using var server = new Server();
         server.Page(Purchases, "none");
-        Resume();
+        Host.ApplicationPause(false);
         Assert.True(Await(() => server.Asked(Purchases).Length == 1));
         server.pages.Clear();
-        Resume();
+        Host.ApplicationPause(false);
         Assert.True(Await(() => server.Asked(Purchases).Length == 2));
         System.Threading.Thread.Sleep(100);
         Host.Frame();
