@@ -40,15 +40,19 @@ public class ResultsTests : GameTest, IDisposable
         {
             while (listener.IsListening)
             {
-                HttpListenerContext c;
-                try { c = listener.GetContext(); } catch (Exception) { return; }
-                string body = new System.IO.StreamReader(c.Request.InputStream).ReadToEnd();
-                lock (requests) requests.Add(c.Request.Url.AbsolutePath + " " + body);
-                byte[] page;
-                lock (pages) pages.TryGetValue(c.Request.Url.AbsolutePath, out page);
-                c.Response.StatusCode = page == null ? 404 : 200;
-                c.Response.OutputStream.Write(page ?? new byte[0]);
-                c.Response.Close();
+                // A test may close the listener while a request is still being answered.
+                try
+                {
+                    HttpListenerContext c = listener.GetContext();
+                    string body = new System.IO.StreamReader(c.Request.InputStream).ReadToEnd();
+                    lock (requests) requests.Add(c.Request.Url.AbsolutePath + " " + body);
+                    byte[] page;
+                    lock (pages) pages.TryGetValue(c.Request.Url.AbsolutePath, out page);
+                    c.Response.StatusCode = page == null ? 404 : 200;
+                    c.Response.OutputStream.Write(page ?? new byte[0]);
+                    c.Response.Close();
+                }
+                catch (Exception) { return; }
             }
         }
 
