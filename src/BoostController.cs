@@ -61,6 +61,7 @@ public class BoostController : MonoBehaviour {
 	
 	public virtual void showBoost () {
 		
+		CancelInvoke("disableRender");
 		enableRender();
 		switch (tweenState){
 			case 0:
@@ -163,7 +164,7 @@ public class BoostController : MonoBehaviour {
 	}
 	
 	public virtual void hideBoost () {
-		// Renderers go off 1 s later, whatever the tween state, even if nothing was shown.
+		// Renderers go off 1 s later, whatever the tween state, unless showBoost comes first.
 		Invoke("disableRender",1);
 		switch (tweenState){
 			case 0:

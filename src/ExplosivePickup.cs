@@ -18,9 +18,8 @@ public class ExplosivePickup : MonoBehaviour {
 			// ramp boost.
 			if (targetVehicle != null || other.gameObject.name == "bumberBall") {
 				itemCollected(targetVehicle);
+				isUsed = true;
 			}
-			// Marked used even when the collider was not a valid target.
-			isUsed = true;
 		}
 	}
 	
@@ -29,9 +28,9 @@ public class ExplosivePickup : MonoBehaviour {
 		if (buggy != null) {
 			// The duration is sent as a string, since OnRampStart parses it with float.Parse.
 			NotificationCenter.DefaultCenter().PostNotification(this.gameObject, "OnRampStart", string.Empty + nitroTime);
-			// Re-arms after 1 s, unlike track pickups, which are destroyed.
-			Invoke("unUse", 1f);
 		}
+		// Re-arms after 1 s, unlike track pickups, which are destroyed.
+		Invoke("unUse", 1f);
 	}
 	
 	public virtual void unUse() {

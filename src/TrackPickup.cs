@@ -34,9 +34,9 @@ public class TrackPickup : MonoBehaviour {
 			// A "bumberBall" can collect, in which case a null buggy reaches itemCollected.
 			if (targetVehicle != null || other.gameObject.name == "bumberBall") {
 				this.itemCollected(targetVehicle);
+				// Set only on a collection, so the trigger collects at most once.
+				isUsed = true;
 			}
-			// isUsed is set even when nothing was collected, so the trigger fires at most once.
-			isUsed = true;
 		}
 	}
 	

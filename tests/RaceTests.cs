@@ -279,6 +279,16 @@ public class RaceTests : GameTest
         int bank = PlayerPrefs.GetInt("_localCoinBank");
         string[] names = { "pickupCoin", "pickupFuel", "pickupNOS", "pickupCog" };
         GameObject[] pickups = names.Select(GameObject.Find).ToArray();
+        // A stray body passing through first collects nothing and leaves each pickup for the buggy.
+        var rock = new GameObject("rock");
+        rock.AddComponent<BoxCollider>();
+        rock.AddComponent<Rigidbody>();
+        foreach (GameObject p in pickups.Append(GameObject.Find("ramp")))
+        {
+            rock.transform.position = p.transform.position;
+            Host.Step(0.1f);
+        }
+        Object.Destroy(rock);
         System.IO.TextWriter console = System.Console.Out;
         var log = new System.IO.StringWriter();
         System.Console.SetOut(log);
@@ -329,6 +339,16 @@ public class RaceTests : GameTest
         Host.Step(0.2f);
         Assert.False(nitro.useFixedUpdate || effect.enabled);
         Assert.Equal(0, score.nitros);
+
+        // A ramp boost again within a second of the last one's end keeps the effect on.
+        Vector3 ramp = GameObject.Find("ramp").transform.position;
+        buggy.transform.position = ramp;
+        Host.Step(0.1f);
+        buggy.transform.position = Start;
+        Host.Step(1.1f);
+        buggy.transform.position = ramp;
+        Host.Step(0.4f);
+        Assert.True(nitro.useFixedUpdate && effect.enabled);
     }
 
     [Fact]
