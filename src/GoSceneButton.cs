@@ -52,9 +52,8 @@ public class GoSceneButton : DynamicTextRolloverButton
 
     public virtual void Update()
     {
-        // GetKey is true every frame the key is held, so GoScene is called repeatedly and bypasses
-        // the isUsed lockout.
-        if (Input.GetKey(KeyCode.Escape))
+        // GetKeyDown is true only on the frame the key goes down, so holding it hops once.
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             this.destinationScene = "last_selected";
             this.GoScene();

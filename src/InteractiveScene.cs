@@ -53,10 +53,10 @@ public class InteractiveScene : MonoBehaviour
 		if (cam!=null)
 			mainCamera  = cam.transform;
 		
-		// The component is added to the object found as "_MainCamera"; when useSceneRayCast is off
-		// no scene ray cast manager is created here.
+		// The component is added to mainCamera, found as "_MainCamera" or assigned; when
+		// useSceneRayCast is off no scene ray cast manager is created here.
 		if (mainCamera!=null && useSceneRayCast ){
-			mainRayCastManager = cam.AddComponent(typeof(RayCastManager)) as RayCastManager;
+			mainRayCastManager = mainCamera.gameObject.AddComponent(typeof(RayCastManager)) as RayCastManager;
 			
 			mainRayCastManager.layerMask = 1;
 			useSceneRayCast=true;
@@ -79,9 +79,10 @@ public class InteractiveScene : MonoBehaviour
 			interfaceRayCastmanager = interfaceCamera.AddComponent(typeof(RayCastManager)) as RayCastManager;
 		}else{
 			interfaceRayCastmanager = interfaceCamera.GetComponent(typeof(RayCastManager)) as RayCastManager;
+			if (interfaceRayCastmanager==null)
+				interfaceRayCastmanager = interfaceCamera.AddComponent(typeof(RayCastManager)) as RayCastManager;
 		}
-		// Layer mask for interface ray casts; a newly created InterfaceCamera gets the manager
-		// added, a found one must already carry it.
+		// Layer mask for interface ray casts; an InterfaceCamera without the manager gets it added.
 		interfaceRayCastmanager.layerMask=5120;
 		
 	}

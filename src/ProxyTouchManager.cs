@@ -114,7 +114,7 @@ public class ProxyTouchManager : MonoBehaviour
         {
             proxyTouch.phase = ProxyTouchPhase.Ended;
         }
-        else if (this.lastPhase == ProxyTouchPhase.Ended)
+        else if (this.lastPhase == ProxyTouchPhase.Ended || this.lastPhase == ProxyTouchPhase.Null)
         {
             proxyTouch.phase = ProxyTouchPhase.Null;
         }

@@ -246,7 +246,6 @@ public class RayCastManager : MonoBehaviour
                 newObject.useCollider = false;
                 newObject.beginTouch(evt);
                 this.interactionObjects.Add(newObject);
-                newObject.beginTouch(evt);
                 MonoBehaviour.print("swipe detected");
             }
         }

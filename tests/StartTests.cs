@@ -90,6 +90,11 @@ public class StartTests : GameTest
         Assert.Equal("LoadingScene", Level);
         Host.Step(0.5f);
         Assert.Equal("DuneRiderSplash", Level);
+
+        // Held down, Escape still hops only once.
+        Input.keysHeld.Add(KeyCode.Escape);
+        Host.Step(1.5f);
+        Assert.Equal("FirstScreenMainGame", Level);
     }
 
     [Fact]
@@ -143,6 +148,39 @@ public class StartTests : GameTest
         Host.Frame();
         Lift();
         Assert.Single(Application.openedURLs);
+    }
+
+    [Fact]
+    public void ASceneRayCastsThroughItsAssignedCameraAndAFoundInterfaceCameraWithoutAManager()
+    {
+        Host.RegisterScene("test", () =>
+        {
+            new GameObject("InterfaceCamera");
+            var scene = new GameObject("_SceneManager").AddComponent<InteractiveScene>();
+            scene.mainCamera = new GameObject("sceneCamera").transform;
+            scene.useSceneRayCast = true;
+        });
+        Host.LoadLevel("test");
+        Host.Step(0.1f);
+        Assert.Equal(1, GameObject.Find("sceneCamera").GetComponent<RayCastManager>().layerMask);
+        Assert.Equal(5120, GameObject.Find("InterfaceCamera").GetComponent<RayCastManager>().layerMask);
+    }
+
+    [Fact]
+    public void AnIdleMouseReportsOneEndAndThenNothing()
+    {
+        var mouse = ProxyTouchManager.DefaultManager();
+        Input.mouseHeld[0] = true;
+        Host.Frame();
+        Assert.Equal(ProxyTouchPhase.Began, mouse.getMouseTouch(0).phase);
+        Input.mouseHeld[0] = false;
+        Host.Frame();
+        Assert.Equal(ProxyTouchPhase.Ended, mouse.getMouseTouch(0).phase);
+        for (int i = 0; i < 3; i++)
+        {
+            Host.Frame();
+            Assert.Equal(ProxyTouchPhase.Null, mouse.getMouseTouch(0).phase);
+        }
     }
 
     [Fact]

@@ -131,10 +131,13 @@ namespace UnityEngine
         public static readonly bool[] mouseHeld = new bool[3];
         private static readonly bool[] mouseBefore = new bool[3];
         private static readonly bool[] mouseNow = new bool[3];
+        private static readonly HashSet<KeyCode> keysBefore = new HashSet<KeyCode>();
+        private static readonly HashSet<KeyCode> keysNow = new HashSet<KeyCode>();
 
         public static int touchCount { get { return touches.Length; } }
 
         public static bool GetKey(KeyCode key) { return keysHeld.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keysNow.Contains(key) && !keysBefore.Contains(key); }
         public static float GetAxis(string name) { return axes.TryGetValue(name, out float v) ? v : 0; }
         public static bool GetMouseButton(int button) { return mouseNow[button]; }
         public static bool GetMouseButtonDown(int button) { return mouseNow[button] && !mouseBefore[button]; }
@@ -147,6 +150,10 @@ namespace UnityEngine
                 mouseBefore[i] = mouseNow[i];
                 mouseNow[i] = mouseHeld[i];
             }
+            keysBefore.Clear();
+            keysBefore.UnionWith(keysNow);
+            keysNow.Clear();
+            keysNow.UnionWith(keysHeld);
         }
 
         internal static void Reset()
@@ -155,6 +162,8 @@ namespace UnityEngine
             mousePosition = acceleration = Vector3.zero;
             deviceOrientation = DeviceOrientation.LandscapeLeft;
             keysHeld.Clear();
+            keysBefore.Clear();
+            keysNow.Clear();
             axes.Clear();
             for (int i = 0; i < 3; i++) mouseHeld[i] = mouseBefore[i] = mouseNow[i] = false;
         }
