@@ -33,8 +33,8 @@ public class UVQuad
 		D.y = (textureSize- rt.y)/textureSize;
 	
 		
-		width =B.x - A.x;
-		height =C.x - A.x;
+		width =A.x - B.x;
+		height =C.y - A.y;
 		
 		
 	}

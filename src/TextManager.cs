@@ -77,7 +77,7 @@ public class TextManager : QuadManager
 
     public override float letterSpace(int id)
     {
-        float wid = float.Parse(numbers[id]);
+        float wid = float.Parse(numbers[id], System.Globalization.CultureInfo.InvariantCulture);
         return letterWidth * wid; 
     }
 
@@ -96,7 +96,7 @@ public class TextManager : QuadManager
         int found = letters.IndexOf(str[id]);
         if (found > -1)
         {
-            return float.Parse(numbers[found]);
+            return float.Parse(numbers[found], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         return 0;

@@ -45,8 +45,8 @@ public class TrackQuad  {
 		D.x = (rt.x)/textureSize;
 		D.y = (textureSize - (rt.y)) /textureSize;
 		
-		width = B.x - A.x;
-		height = C.x - A.x;
+		width = A.x - B.x;
+		height = C.y - A.y;
 	}
 	
 }

@@ -18,6 +18,12 @@ public class TextTests : GameTest
     [Fact]
     public void TextDisplayBuildsAQuadPerLetterWithGridUVsWidthsAndAlignment()
     {
+        // The letter widths read the same on a device whose decimal separator is a comma.
+        var before = System.Globalization.CultureInfo.CurrentCulture;
+        var comma = (System.Globalization.CultureInfo)System.Globalization.CultureInfo.InvariantCulture.Clone();
+        comma.NumberFormat.NumberDecimalSeparator = ",";
+        comma.NumberFormat.NumberGroupSeparator = ".";
+        System.Globalization.CultureInfo.CurrentCulture = comma;
         var d = MenuText();
         Assert.Equal(4 * d.displayText.Length, Vertices(d).Length);
         // 'a' 29 wide, 'b' 31, the space 'n' 34: "ab c" is 123 long; LEFT shifts by half an 'a'.
@@ -36,6 +42,7 @@ public class TextTests : GameTest
             Assert.Equal(new Vector2(50 / 512f, 439 / 512f), uv[0]);
             Assert.Equal(new Vector2(150 / 512f, 439 / 512f), uv[8]);
         }
+        System.Globalization.CultureInfo.CurrentCulture = before;
     }
 
     [Fact]
@@ -68,6 +75,8 @@ public class TextTests : GameTest
         Assert.Equal(new Vector2(100 / 512f, 366 / 512f), q.B);
         Assert.Equal(new Vector2(150 / 512f, 439 / 512f), q.C);
         Assert.Equal(new Vector2(100 / 512f, 439 / 512f), q.D);
+        Assert.Equal(50 / 512f, q.width, 5);
+        Assert.Equal(73 / 512f, q.height, 5);
     }
 
     [Fact]
