@@ -20,12 +20,15 @@ public class SoftBodyScript : MonoBehaviour {
 		
 		
 		
-		// This is a template kept in the scene, and it is cloned once for each distinct vertex.
-		ballObject = new GameObject("ballObject");
-		ballObject.AddComponent(typeof(SphereCollider));
-		SphereCollider sp = (ballObject.GetComponent(typeof ( SphereCollider )) as SphereCollider);
-		sp.radius = 0.02f;
-		ballObject.AddComponent(typeof(Rigidbody));
+		// The template is cloned once for each distinct vertex; one made here is destroyed after.
+		bool madeTemplate = ballObject == null;
+		if (madeTemplate) {
+			ballObject = new GameObject("ballObject");
+			ballObject.AddComponent(typeof(SphereCollider));
+			SphereCollider sp = (ballObject.GetComponent(typeof ( SphereCollider )) as SphereCollider);
+			sp.radius = 0.02f;
+			ballObject.AddComponent(typeof(Rigidbody));
+		}
 		ballList = new Array();
 		// Scaling must come before merging, because the 0.1 merge distance is measured on the
 		// scaled vertices.
@@ -43,9 +46,8 @@ public class SoftBodyScript : MonoBehaviour {
 		foreach (var v in mverts) {
 			bool first = false;			
 			foreach (GameObject ball in ballList) {				
-				// This compares a local vertex with a world position, so the match is only correct
-				// while the transform leaves points unchanged.
-				if (Vector3.Distance(v, ball.transform.position) < 0.1f) {					
+				// Balls stand at the vertices' world positions.
+				if (Vector3.Distance(transform.TransformPoint(v), ball.transform.position) < 0.1f) {					
 					first = true;
 					// A vertex near an existing ball adds a second reference to it, so ballList
 					// keeps one entry per vertex index.
@@ -61,6 +63,7 @@ public class SoftBodyScript : MonoBehaviour {
 			}	
 				
 		}
+		if (madeTemplate) Object.Destroy(ballObject);
 		
 		
 		for (int j = 0; j < tris.GetLength(0); j+=3) {
@@ -69,9 +72,8 @@ public class SoftBodyScript : MonoBehaviour {
 			var c2 = tris[j+2];
 			
 			
-			// Edge keys depend on direction, so "1_2" and "2_1" are different and a shared edge
-			// can be linked twice.
-			done = ""+b+"_"+c1;
+			// Edge keys put the lower index first, so a shared edge is linked once either way.
+			done = ""+Mathf.Min(b,c1)+"_"+Mathf.Max(b,c1);
 			foreach (var i in groups) {
 				if (object.Equals(i, done)) 
 					found = true;
@@ -83,7 +85,7 @@ public class SoftBodyScript : MonoBehaviour {
 			}				
 			
 			found = false;			
-			done = ""+c1+"_"+c2;
+			done = ""+Mathf.Min(c1,c2)+"_"+Mathf.Max(c1,c2);
 			foreach (var i in groups) {
 				if (object.Equals(i, done)) 
 					found = true;
@@ -94,7 +96,7 @@ public class SoftBodyScript : MonoBehaviour {
 				groups.Add( done );
 			}
 			found = false;
-			done = ""+c2+"_"+b;
+			done = ""+Mathf.Min(c2,b)+"_"+Mathf.Max(c2,b);
 			foreach (var i in groups) {
 				if (object.Equals(i, done)) 
 					found = true;

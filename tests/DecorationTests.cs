@@ -155,6 +155,16 @@ public class DecorationTests : GameTest
         Assert.Equal(new Vector3(1, 0, 0), body.transform.position);
         Assert.Equal(new Vector3(-1, 1, 1), mesh.vertices[2]);
         Assert.Equal(new Vector3(-1, 1, 1), mesh.vertices[3]);
+
+        // Away from the origin the vertices still share their balls.
+        Scenes.Build(() =>
+        {
+            body = Scenes.Place(new GameObject("softBody"), 5, 0, 0);
+            body.AddComponent<MeshFilter>().mesh = new Mesh { vertices = new[] { Vector3.zero, new Vector3(0.02f, 0, 0) }, triangles = new int[0] };
+            body.AddComponent<SoftBodyScript>();
+        });
+        Host.Frame();
+        Assert.Single(Host.AllObjects().Where(o => o.name == "ballObject(Clone)"));
     }
 }
 
