@@ -47,10 +47,10 @@ public class ChooseRide : MonoBehaviour
 
     public virtual void redrawWithNewParams()
     {
-        // Always ends in setOn, even for an entry not currently shown.
+        // Only the entry on display is drawn again.
         if (carId == "buggy_1" || carId == "stage_1") available = true;
         else showAvailability();
-        setOn();
+        if (isOn) setOn();
     }
 
     public virtual void setOn()
