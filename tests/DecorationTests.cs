@@ -164,7 +164,7 @@ public class DecorationTests : GameTest
             body.AddComponent<SoftBodyScript>();
         });
         Host.Frame();
-        Assert.Single(Host.AllObjects().Where(o => o.name == "ballObject(Clone)"));
+        Assert.Single(Host.AllObjects(), o => o.name == "ballObject(Clone)");
     }
 }
 
