@@ -153,14 +153,13 @@ public class StartTests : GameTest
     [Fact]
     public void ASceneRayCastsThroughItsAssignedCameraAndAFoundInterfaceCameraWithoutAManager()
     {
-        Host.RegisterScene("test", () =>
+        global::Scenes.Build(() =>
         {
             new GameObject("InterfaceCamera");
             var scene = new GameObject("_SceneManager").AddComponent<InteractiveScene>();
             scene.mainCamera = new GameObject("sceneCamera").transform;
             scene.useSceneRayCast = true;
         });
-        Host.LoadLevel("test");
         Host.Step(0.1f);
         Assert.Equal(1, GameObject.Find("sceneCamera").GetComponent<RayCastManager>().layerMask);
         Assert.Equal(5120, GameObject.Find("InterfaceCamera").GetComponent<RayCastManager>().layerMask);
