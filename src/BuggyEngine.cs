@@ -150,9 +150,9 @@ public class BuggyEngine : InteractiveScene
         UnityEngine.Application.LoadLevel("GameOverScene");
     }
 
-    public override void OnApplicationPause(System.Boolean tempBool)
+    public override void OnApplicationPause(System.Boolean pauseStatus)
     {
-        if (tempBool)
+        if (pauseStatus)
         {
         }
     }

@@ -20,9 +20,9 @@ public class DuneRiderInteractiveScene : InteractiveScene
     public override void Start()    {
     }
 
-    public override void OnApplicationPause(System.Boolean tempBool)
+    public override void OnApplicationPause(System.Boolean pauseStatus)
     {
-        if (tempBool)
+        if (pauseStatus)
         {
         }
     }

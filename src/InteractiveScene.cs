@@ -134,7 +134,7 @@ public class InteractiveScene : MonoBehaviour
 	}
 	
 	virtual public void Start(){}
-	virtual public void OnApplicationPause(bool tempBool){}
+	virtual public void OnApplicationPause(bool pauseStatus){}
 	virtual public Vector3 processAccelerometer(){ return Input.acceleration; }
 	virtual public void calibrateAccelerometer(){}
 	virtual public void createCalibrationMatrix(Vector3 wantedDeadZone){}

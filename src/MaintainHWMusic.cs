@@ -9,9 +9,9 @@ public class MaintainHWMusic : MonoBehaviour
 	public AudioSource myMusic ;
     float currentMusicTime ;
 
-    public virtual void OnApplicationPause(bool tempBool)
+    public virtual void OnApplicationPause(bool pauseStatus)
     {
-        if (tempBool == true) return;
+        if (pauseStatus == true) return;
 		
     }
 }

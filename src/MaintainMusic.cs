@@ -5,9 +5,9 @@ public class MaintainMusic : MonoBehaviour {
 	public AudioSource myMusic;
 	private float currentMusicTime;
 	
-	public virtual void OnApplicationPause( bool tempBool ) {
+	public virtual void OnApplicationPause( bool pauseStatus ) {
 		// Only the resume, where the pause flag is false, is counted.
-		if (tempBool) return;
+		if (pauseStatus) return;
 		if (PlayerPrefs.GetString("hasOver12", "no") == "yes")
 		{	
 			// Counts resumes in askRR, but only once hasOver12 has been set to "yes".
