@@ -53,11 +53,11 @@ public class AddItemButton : BuyItemButton{
 		
 	}
 	
-	public override void updateCoinDisplay( int str){
+	public override void updateCoinDisplay( int cost){
 		if(costDisplay!=null){
 			// "n0" groups thousands with no decimals, e.g. 10000 becomes "10,000" depending on
 			// culture.
-			costDisplay.DrawText(str.ToString("n0"));
+			costDisplay.DrawText(cost.ToString("n0"));
 		}
 	}
 	

@@ -97,9 +97,9 @@ public class BuyCoinsButton : DynamicTextRolloverButton{
 		
 	}
 	
-	public virtual void updateCoinDisplay( int str){
+	public virtual void updateCoinDisplay( int cost){
 		if(costDisplay!=null){
-			costDisplay.DrawText(str.ToString("n0"));
+			costDisplay.DrawText(cost.ToString("n0"));
 		}
 	}
 	

@@ -59,13 +59,12 @@ public class BuyItemButton : DynamicTextRolloverButton{
 		// The choice is saved before the scene change so the next scene reads it from PlayerPrefs.
 		PlayerPrefs.SetString(prefId,purchaseID);
 		
-		string myDestination=destinationScene;
-		SceneHopper.DefaultCenter().QueueNextScene(myDestination);
+		SceneHopper.DefaultCenter().QueueNextScene(destinationScene);
 	}
 	
-	public virtual void updateCoinDisplay( int str){
+	public virtual void updateCoinDisplay( int cost){
 		if(costDisplay!=null){
-			costDisplay.DrawText(str.ToString("n0"));
+			costDisplay.DrawText(cost.ToString("n0"));
 		}
 	}
 	

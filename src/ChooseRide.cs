@@ -14,11 +14,11 @@ public class ChooseRide : MonoBehaviour
     public GameObject padLock;
     public bool isOn;
     public bool available;
-    private string carId;
+    private string itemId;
     public ChooseRide()
     {
         itemType = ChooseRide.ItemType.CAR;
-        carId = "buggy_1";
+        itemId = "buggy_1";
     }
 
     public virtual void Awake()
@@ -27,28 +27,28 @@ public class ChooseRide : MonoBehaviour
         // posted.
         NotificationCenter.DefaultCenter().AddObserver(gameObject, "redrawWithNewParams");
         // The GameObject name is the item id. Unlock lookup uses "buy_" + name.
-        carId = gameObject.name;
+        itemId = gameObject.name;
         int awayOffPos = 30;
-        Vector3 t = transform.position;
+        Vector3 pos = transform.position;
         // Parked at x = 30, the same off-screen spot the controller tweens from and to.
-        t.x = awayOffPos;
-        transform.position = t;
+        pos.x = awayOffPos;
+        transform.position = pos;
         // The first buggy and the first stage are always available, without asking the shop.
-        if (carId == "buggy_1" || carId == "stage_1") available = true;
+        if (itemId == "buggy_1" || itemId == "stage_1") available = true;
         else showAvailability();
         setOff();
     }
 
     public virtual void showAvailability()
     {
-        if (ShopCenter.DefaultCenter().isAlreadyUnlocked("buy_" + carId)) available = true;
+        if (ShopCenter.DefaultCenter().isAlreadyUnlocked("buy_" + itemId)) available = true;
         else available = false;
     }
 
     public virtual void redrawWithNewParams()
     {
         // Only the entry on display is drawn again.
-        if (carId == "buggy_1" || carId == "stage_1") available = true;
+        if (itemId == "buggy_1" || itemId == "stage_1") available = true;
         else showAvailability();
         if (isOn) setOn();
     }
@@ -58,9 +58,8 @@ public class ChooseRide : MonoBehaviour
         Debug.Log(gameObject.name + " set ON " + UnityEngine.Random.Range(0, 9999));
         isOn = true;
         isSelected = true;
-        bool isAvailable = available;
         Vector3 lockPos;
-        if (!isAvailable)
+        if (!available)
         {
             // The buy and hire buttons are optional, but selectButton and padLock must be
             // assigned.
@@ -128,11 +127,11 @@ public class ChooseRide : MonoBehaviour
         Renderer r;
         if (go != null)
         {
-            int par = 0;
-            Component[] ar = go.GetComponentsInChildren(typeof(Renderer), true);
-            for (int count = ar.Length; par < count; par = par + 1)
+            int i = 0;
+            Component[] renderers = go.GetComponentsInChildren(typeof(Renderer), true);
+            for (int count = renderers.Length; i < count; i++)
             {
-                r = (Renderer)ar[par];
+                r = (Renderer)renderers[i];
                 r.enabled = false;
             }
         }
@@ -143,11 +142,11 @@ public class ChooseRide : MonoBehaviour
         Renderer r;
         if (go != null)
         {
-            int par = 0;
-            Component[] ar = go.GetComponentsInChildren(typeof(Renderer));
-            for (int count = ar.Length; par < count; par = par + 1)
+            int i = 0;
+            Component[] renderers = go.GetComponentsInChildren(typeof(Renderer));
+            for (int count = renderers.Length; i < count; i++)
             {
-                r = (Renderer)ar[par];
+                r = (Renderer)renderers[i];
                 r.enabled = true;
             }
         }

@@ -37,9 +37,8 @@ public class ChooseRideArrowButton : RollOverButton
     public virtual bool changeCar()
     {
         bool changed = false;
-        string direction = selectDirection;
-        if (direction == "left") changed = chooseRideController.changeView(-1);
-        else if (direction == "right") changed = chooseRideController.changeView(1);
+        if (selectDirection == "left") changed = chooseRideController.changeView(-1);
+        else if (selectDirection == "right") changed = chooseRideController.changeView(1);
         return changed;
     }
 }

@@ -27,12 +27,12 @@ public class ChooseRideController : MonoBehaviour
 
     public virtual void Start()
     {
-        GameObject oS = GameObject.Find("SoundSwishOut");
-        GameObject oIn = GameObject.Find("SoundSwishIn");
+        GameObject swishOut = GameObject.Find("SoundSwishOut");
+        GameObject swishIn = GameObject.Find("SoundSwishIn");
         // The swish sounds are cross-assigned: soundOut comes from SoundSwishIn and soundIn from
         // SoundSwishOut.
-        if (oIn != null) soundOut = (AudioSource)oIn.GetComponent(typeof(AudioSource));
-        if (oS != null) soundIn = (AudioSource)oS.GetComponent(typeof(AudioSource));
+        if (swishIn != null) soundOut = (AudioSource)swishIn.GetComponent(typeof(AudioSource));
+        if (swishOut != null) soundIn = (AudioSource)swishOut.GetComponent(typeof(AudioSource));
         // A saved index past the end of rides is not clamped here.
         currentId = PlayerPrefs.GetInt(prefId, 0);
         maxId = rides.Length - 1;
@@ -48,14 +48,14 @@ public class ChooseRideController : MonoBehaviour
         if (!inTransition)
         {
             changed = true;
-            int ii = currentId;
+            int previousId = currentId;
             currentId = currentId + incr;
             Debug.Log("new id " + currentId + " " + maxId);
             // Wraps around, e.g. with 4 rides, 0 - 1 gives 3 and 3 + 1 gives 0.
             if (currentId < 0) currentId = maxId;
             if (currentId > maxId) currentId = 0;
             PlayerPrefs.SetInt(prefId, currentId);
-            hideView(ii);
+            hideView(previousId);
             // Its 0.8 s delay matches turnOff and makeAvail, so the old entry is off before the
             // new one slides in.
             Invoke("showCurrentView", 0.8f);
@@ -66,17 +66,15 @@ public class ChooseRideController : MonoBehaviour
     public virtual void showCurrentView()
     {
         Debug.Log("attempt to sho " + currentId);
-        Transform currentTRans = rides[currentId].transform;
         rides[currentId].transform.position = new Vector3(0, 0, 0);
         // soundOut is used without a null check, unlike soundIn.
         soundOut.Play();
-        GameObject go = rides[currentId].gameObject;
         Hashtable o = new Hash();
         o.Add("position", new Vector3(30, 0, 0));
         o.Add("time", 0.5f);
         o.Add("easeType", "easeOutBack");
         // Snaps to the origin, then tweens in from x = 30 over 0.5 s.
-        iTween.MoveFrom(go, o);
+        iTween.MoveFrom(rides[currentId].gameObject, o);
         rides[currentId].setOn();
         viewActive = true;
         inTransition = true;
@@ -92,14 +90,12 @@ public class ChooseRideController : MonoBehaviour
     {
         inTransition = true;
         hideVal = id;
-        Transform currentTRans = rides[hideVal].transform;
         if (soundIn != null) soundIn.Play();
-        GameObject go = rides[hideVal].gameObject;
         Hashtable o = new Hash();
         o.Add("position", new Vector3(30, 0, 0));
         o.Add("time", 0.4f);
         o.Add("easeType", "easeInSine");
-        iTween.MoveTo(go, o);
+        iTween.MoveTo(rides[hideVal].gameObject, o);
         Invoke("turnOff", 0.8f);
     }
 

@@ -22,14 +22,14 @@ public class CoinDisplayNumber : MonoBehaviour
         int updatedCoins = ShopCenter.DefaultCenter().currentCoins();
         if (particle != null)
         {
-            GameObject texPos = (GameObject)Instantiate(particle, transform.position, transform.rotation);
-            Destroy(texPos, 3);
+            GameObject particleInstance = (GameObject)Instantiate(particle, transform.position, transform.rotation);
+            Destroy(particleInstance, 3);
         }
         updateCoinDisplay(updatedCoins);
     }
 
-    public virtual void updateCoinDisplay(int str)
+    public virtual void updateCoinDisplay(int coins)
     {
-        if (coinDisplay != null) coinDisplay.DrawText(string.Empty + str.ToString("n0"));
+        if (coinDisplay != null) coinDisplay.DrawText(coins.ToString("n0"));
     }
 }

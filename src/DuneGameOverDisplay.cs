@@ -94,8 +94,8 @@ public class DuneGameOverDIsplay : MonoBehaviour {
 		}
 		
 		// Per-zone best is stored under "bestscore_" plus the zone key, e.g. "bestscore_zone_3".
-		var sp = "bestscore_" + keystr;
-		int hiscore = PlayerPrefs.GetInt (sp,0);
+		var zoneBestKey = "bestscore_" + keystr;
+		int hiscore = PlayerPrefs.GetInt (zoneBestKey,0);
 		var zonescoretest = PlayerPrefs.GetInt("_bestSavedScore_"+keystr,0);
 		var bestoverallscore = PlayerPrefs.GetInt("_bestSavedScore",0);
 		

@@ -14,8 +14,8 @@ public class GameOverScript : UnityEngine.MonoBehaviour
 
     public virtual void Start()    {
         int score = UnityEngine.PlayerPrefs.GetInt("_gameFinalScore", 0);
-        this.scoreDisplay.DrawText(System.Convert.ToString(RuntimeServices.op_Addition(String.Empty , score)));
+        this.scoreDisplay.DrawText(RuntimeServices.op_Addition(String.Empty , score));
         int bestScore = UnityEngine.PlayerPrefs.GetInt("_gameBestScore", 0);
-        this.bestScoreDisplay.DrawText(System.Convert.ToString(RuntimeServices.op_Addition(String.Empty , bestScore)));
+        this.bestScoreDisplay.DrawText(RuntimeServices.op_Addition(String.Empty , bestScore));
     }
 }

@@ -29,7 +29,7 @@ public class GoLinkButton : DynamicTextRolloverButton
             this.GoLink();
             // Re-enables the button after one second; without it one tap could open the link
             // several times.
-            this.Invoke("Unuse", (float) 1);
+            this.Invoke("Unuse", 1f);
         }
     }
 
@@ -41,8 +41,7 @@ public class GoLinkButton : DynamicTextRolloverButton
     public virtual void GoLink()
     {
         InterfaceSounds.DefaultCenter().playSmallClick();
-        LinkType linkType = this.linkType;
-        switch (linkType)
+        switch (this.linkType)
         {
         case LinkType.OPENLINK:
             Application.OpenURL(this.destinationLink);

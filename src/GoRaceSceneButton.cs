@@ -15,9 +15,8 @@ public class GoRaceSceneButton : GoSceneButton
     {
         // Missing preference falls back to stage_1; an unknown stage leaves destinationScene as
         // set in the inspector.
-        string @string = PlayerPrefs.GetString("selectedStage", "stage_1");
-        string text = @string;
-        switch (text)
+        string selectedStage = PlayerPrefs.GetString("selectedStage", "stage_1");
+        switch (selectedStage)
         {
         case "stage_1":
             this.destinationScene = "DuneDesert";
@@ -52,7 +51,7 @@ public class GoRaceSceneButton : GoSceneButton
             stageSelected = SceneHopper.DefaultCenter().lastSceneSelected;
         }
         MonoBehaviour.print("go level scene " + stageSelected + " " + this.destinationScene + " " + this.gameObject.name);
-        SceneHopper.DefaultCenter().QueueNextScene(stageSelected, (float) 2);
+        SceneHopper.DefaultCenter().QueueNextScene(stageSelected, 2f);
     }
 
     public override void Main()

@@ -18,8 +18,8 @@ public class HowToPlayButton : StandardButton
 
     public override void Start()
     {
-        GameObject oT = GameObject.Find("instructionsController");
-        if (oT != null) instructionsController = (InGameInstructionsController)oT.GetComponent(typeof(InGameInstructionsController));
+        GameObject controllerObject = GameObject.Find("instructionsController");
+        if (controllerObject != null) instructionsController = (InGameInstructionsController)controllerObject.GetComponent(typeof(InGameInstructionsController));
         if (Application.loadedLevelName == "DuneRiderSplash")
         {
             displayText.DrawText(string.Empty);
@@ -35,12 +35,12 @@ public class HowToPlayButton : StandardButton
         {
             base.doAction();
             InterfaceSounds.DefaultCenter().playSmallClick();
-            string aLN = Application.loadedLevelName;
-            if (aLN == "DuneRiderBuyCoins") EtceteraAndroid.showAlert("Store", "If you want to unlock items faster and get more power-ups, you can buy Dune Rider coins from the store with In-App Purchases", "GOT IT!");
-            else if (aLN == "DuneRiderSelectStage") EtceteraAndroid.showAlert("Stage Select", "• Choose from 6 different stages. \n• Some are more difficult than others.", "GOT IT!");
-            else if (aLN == "powerUpSelectScene") EtceteraAndroid.showAlert("Power-ups", "Buy or collect power-ups in the game to help you score more points.\n• Nitros help you jump further\n• Fuel extends gameplay\n• Cogs multiply your score", "GOT IT!");
+            string levelName = Application.loadedLevelName;
+            if (levelName == "DuneRiderBuyCoins") EtceteraAndroid.showAlert("Store", "If you want to unlock items faster and get more power-ups, you can buy Dune Rider coins from the store with In-App Purchases", "GOT IT!");
+            else if (levelName == "DuneRiderSelectStage") EtceteraAndroid.showAlert("Stage Select", "• Choose from 6 different stages. \n• Some are more difficult than others.", "GOT IT!");
+            else if (levelName == "powerUpSelectScene") EtceteraAndroid.showAlert("Power-ups", "Buy or collect power-ups in the game to help you score more points.\n• Nitros help you jump further\n• Fuel extends gameplay\n• Cogs multiply your score", "GOT IT!");
             else {
-                if (aLN == "DuneRiderSplash") return;
+                if (levelName == "DuneRiderSplash") return;
                 // The gameplay screen also slides the overlay in immediately before showing the
                 // alert.
                 if (instructionsController != null) instructionsController.displayImmediate();

@@ -67,9 +67,9 @@ public class MainPersistent : MonoBehaviour
         iabManager.transform.parent = this.transform;
         iabManager.AddComponent(typeof(IABAndroidManager));
 
-        GameObject iacManager = new GameObject("EtceteraAndroidManager");
-        iacManager.transform.parent = this.transform;
-        iacManager.AddComponent(typeof(EtceteraAndroidManager));
+        GameObject etceteraManager = new GameObject("EtceteraAndroidManager");
+        etceteraManager.transform.parent = this.transform;
+        etceteraManager.AddComponent(typeof(EtceteraAndroidManager));
 
         TapjoyManager.GetInstance().setUserId(iPhoneSettings.uniqueIdentifier);
 

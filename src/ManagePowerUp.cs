@@ -30,45 +30,43 @@ public class ManagePowerUp : MonoBehaviour {
 		string selectedStage=PlayerPrefs.GetString("selectedStage","stage_1");
 		string selectedBuggy=PlayerPrefs.GetString("selectedBuggy","buggy_1");
 		
-		string tempBuggyKey=selectedBuggy;
-		
-		if(tempBuggyKey=="buggy_1"){
+		if(selectedBuggy=="buggy_1"){
 			newNitros=0;
 			newFuel=100;
 		}
-		else if(tempBuggyKey=="buggy_2"){
+		else if(selectedBuggy=="buggy_2"){
 			newNitros=1;
 			newFuel=120;
 		}
-		else if(tempBuggyKey=="buggy_3"){
+		else if(selectedBuggy=="buggy_3"){
 			newNitros=3;
 			newFuel=150;
 		}
-		else if(tempBuggyKey=="buggy_4"){
+		else if(selectedBuggy=="buggy_4"){
 			newNitros=4;
 			newFuel=200;
 		}
-		else if(tempBuggyKey=="buggy_5"){
+		else if(selectedBuggy=="buggy_5"){
 			newNitros=5;
 			newFuel=250;
 		}
-		else if(tempBuggyKey=="buggy_6"){
+		else if(selectedBuggy=="buggy_6"){
 			newNitros=1;
 			newFuel=110;
 		}
-		else if(tempBuggyKey=="buggy_7"){
+		else if(selectedBuggy=="buggy_7"){
 			newNitros=2;
 			newFuel=140;
 		}
-		else if(tempBuggyKey=="buggy_8"){
+		else if(selectedBuggy=="buggy_8"){
 			newNitros=3;
 			newFuel=150;
 		}
-		else if(tempBuggyKey=="buggy_9"){
+		else if(selectedBuggy=="buggy_9"){
 			newNitros=0;
 			newFuel=175;
 		}
-		else if(tempBuggyKey=="buggy_10"){
+		else if(selectedBuggy=="buggy_10"){
 			newNitros=6;
 			newFuel=250;
 		}
@@ -77,23 +75,22 @@ public class ManagePowerUp : MonoBehaviour {
 			newFuel=100;
 		}
 		
-		string tempStageKey=selectedStage;
-		if(tempStageKey=="stage_1"){
+		if(selectedStage=="stage_1"){
 			newMultiplier=1;
 		}
-		else if(tempStageKey=="stage_2"){
+		else if(selectedStage=="stage_2"){
 			newMultiplier=2;
 		}
-		else if(tempStageKey=="stage_3"){
+		else if(selectedStage=="stage_3"){
 			newMultiplier=4;
 		}
-		else if(tempStageKey=="stage_4"){
+		else if(selectedStage=="stage_4"){
 			newMultiplier=4;
 		}
-		else if(tempStageKey=="stage_5"){
+		else if(selectedStage=="stage_5"){
 			newMultiplier=5;
 		}
-		else if(tempStageKey=="stage_6"){
+		else if(selectedStage=="stage_6"){
 			newMultiplier=6;
 		}
 		else{

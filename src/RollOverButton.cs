@@ -71,17 +71,17 @@ public class RollOverButton : InteractiveGameObject
         if (this.isOn)
         {
             this.setOff();
-            bool flag = true;
+            bool shouldAct = true;
             // With oneTouch set, a release while another finger is still down does nothing.
             if (this.oneTouch)
             {
                 // Reads Unity's touch count directly, not the proxy touches.
                 if (Input.touchCount > 1)
                 {
-                    flag = false;
+                    shouldAct = false;
                 }
             }
-            if (flag)
+            if (shouldAct)
             {
                 this.doAction();
             }
@@ -100,10 +100,10 @@ public class RollOverButton : InteractiveGameObject
 
     public virtual void doAction()
     {
-        AudioSource component = this.gameObject.GetComponent(typeof(AudioSource)) as AudioSource;
-        if (component != null)
+        AudioSource sound = this.gameObject.GetComponent(typeof(AudioSource)) as AudioSource;
+        if (sound != null)
         {
-            component.Play();
+            sound.Play();
         }
     }
 

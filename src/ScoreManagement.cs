@@ -32,47 +32,45 @@ public class ScoreManagement : MonoBehaviour {
 		string selectedStage=PlayerPrefs.GetString("selectedStage","stage_1");
 		string selectedBuggy=PlayerPrefs.GetString("selectedBuggy","buggy_1");
 		
-		string tempBuggyKey=selectedBuggy;
-		
 		// These starting values must stay in step with ManagePowerUp.updatePowerDisplay, which
 		// shows them before the run.
-		if(tempBuggyKey=="buggy_1"){
+		if(selectedBuggy=="buggy_1"){
 			nitros=0;
 			fuelAmount=100;
 		}
-		else if(tempBuggyKey=="buggy_2"){
+		else if(selectedBuggy=="buggy_2"){
 			nitros=1;
 			fuelAmount=120;
 		}
-		else if(tempBuggyKey=="buggy_3"){
+		else if(selectedBuggy=="buggy_3"){
 			nitros=3;
 			fuelAmount=150;
 		}
-		else if(tempBuggyKey=="buggy_4"){
+		else if(selectedBuggy=="buggy_4"){
 			nitros=4;
 			fuelAmount=200;
 		}
-		else if(tempBuggyKey=="buggy_5"){
+		else if(selectedBuggy=="buggy_5"){
 			nitros=5;
 			fuelAmount=250;
 		}
-		else if(tempBuggyKey=="buggy_6"){
+		else if(selectedBuggy=="buggy_6"){
 			nitros=1;
 			fuelAmount=110;
 		}
-		else if(tempBuggyKey=="buggy_7"){
+		else if(selectedBuggy=="buggy_7"){
 			nitros=2;
 			fuelAmount=140;
 		}
-		else if(tempBuggyKey=="buggy_8"){
+		else if(selectedBuggy=="buggy_8"){
 			nitros=3;
 			fuelAmount=150;
 		}
-		else if(tempBuggyKey=="buggy_9"){
+		else if(selectedBuggy=="buggy_9"){
 			nitros=0;
 			fuelAmount=175;
 		}
-		else if(tempBuggyKey=="buggy_10"){
+		else if(selectedBuggy=="buggy_10"){
 			nitros=6;
 			fuelAmount=250;
 		}
@@ -81,24 +79,23 @@ public class ScoreManagement : MonoBehaviour {
 			fuelAmount=100;
 		}
 		
-		string tempStageKey=selectedStage;
 		// stage_3 and stage_4 both give multiplier 4.
-		if(tempStageKey=="stage_1"){
+		if(selectedStage=="stage_1"){
 			multiplier=1;
 		}
-		else if(tempStageKey=="stage_2"){
+		else if(selectedStage=="stage_2"){
 			multiplier=2;
 		}
-		else if(tempStageKey=="stage_3"){
+		else if(selectedStage=="stage_3"){
 			multiplier=4;
 		}
-		else if(tempStageKey=="stage_4"){
+		else if(selectedStage=="stage_4"){
 			multiplier=4;
 		}
-		else if(tempStageKey=="stage_5"){
+		else if(selectedStage=="stage_5"){
 			multiplier=5;
 		}
-		else if(tempStageKey=="stage_6"){
+		else if(selectedStage=="stage_6"){
 			multiplier=6;
 		}
 		else{

@@ -25,8 +25,7 @@ public class SelectObject : DynamicTextRolloverButton{
 		
 		// Saved before the scene change so the next scene reads the choice.
 		PlayerPrefs.SetString(prefId,objectId);
-		string myDestination=destinationScene;
-		SceneHopper.DefaultCenter().QueueNextScene(myDestination);
+		SceneHopper.DefaultCenter().QueueNextScene(destinationScene);
 	}
 	
 	/// <summary>

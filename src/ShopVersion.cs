@@ -14,10 +14,10 @@ public class ShopVersion : MonoBehaviour
 		
         if (!instance)
         {
-			GameObject newQM = new GameObject("Shop Version Checker");
-            instance = newQM.AddComponent(typeof(ShopVersion)) as ShopVersion;
+			GameObject checkerObject = new GameObject("Shop Version Checker");
+            instance = checkerObject.AddComponent(typeof(ShopVersion)) as ShopVersion;
 
-            DontDestroyOnLoad(newQM);
+            DontDestroyOnLoad(checkerObject);
         }
         return instance;
 		

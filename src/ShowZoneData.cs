@@ -37,21 +37,21 @@ public class ShowZoneData : MonoBehaviour
     {
         zoneTitle.DrawText("Zone " + zoneId);
 
-        string txt = "stage_" + zoneId;
+        string stageKey = "stage_" + zoneId;
 
-        int m = 1;
-        switch (txt)
+        int multiplier = 1;
+        switch (stageKey)
         {
-			case "stage_1": m = 1;break;
-            case "stage_2": m = 2; break;
-            case "stage_3": m = 4; break;
-            case "stage_4": m = 4; break;
-            case "stage_5": m = 5; break;
-            case "stage_6": m = 6; break;
-            default :	m = 1; break;
+			case "stage_1": multiplier = 1;break;
+            case "stage_2": multiplier = 2; break;
+            case "stage_3": multiplier = 4; break;
+            case "stage_4": multiplier = 4; break;
+            case "stage_5": multiplier = 5; break;
+            case "stage_6": multiplier = 6; break;
+            default :	multiplier = 1; break;
         }
 
-        multiplierDisplay.DrawText("a" + m);
+        multiplierDisplay.DrawText("a" + multiplier);
 
         int storedScore =  PlayerPrefs.GetInt("bestscore_zone_" + zoneId,0);
         bestScore.DrawText("best " + storedScore );

@@ -60,10 +60,10 @@ public class StandardButton : InteractiveGameObject
 
     public virtual void doAction()
     {
-        AudioSource component = this.gameObject.GetComponent(typeof(AudioSource)) as AudioSource;
-        if (component != null)
+        AudioSource clickSound = this.gameObject.GetComponent(typeof(AudioSource)) as AudioSource;
+        if (clickSound != null)
         {
-            component.Play();
+            clickSound.Play();
         }
     }
 
