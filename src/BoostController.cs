@@ -84,16 +84,15 @@ public class BoostController : MonoBehaviour {
 	
 	public virtual void performUpdate (){
 		updateBits();
-		float tmpY = boostAnimatedMaterial.mainTextureOffset.y;
-		tmpY += (Time.deltaTime * 10);
+		float offsetY = boostAnimatedMaterial.mainTextureOffset.y;
+		offsetY += (Time.deltaTime * 10);
 		// Keeps the offset near 0..1. At 10 units per second and 0.016 s per frame, 0.95 becomes
 		// 1.11 and then wraps to 0.11.
-		tmpY = (tmpY <= 1f) ? tmpY : tmpY-1f;
-		float yOffset = tmpY;
+		offsetY = (offsetY <= 1f) ? offsetY : offsetY-1f;
 		
-		var tmpV2 = boostAnimatedMaterial.mainTextureOffset;
-		tmpV2.y = yOffset;
-		boostAnimatedMaterial.mainTextureOffset = tmpV2;
+		var textureOffset = boostAnimatedMaterial.mainTextureOffset;
+		textureOffset.y = offsetY;
+		boostAnimatedMaterial.mainTextureOffset = textureOffset;
 	}
 	
 	public virtual void cancelTweens () {

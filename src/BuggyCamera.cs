@@ -44,7 +44,7 @@ public class BuggyCamera : MonoBehaviour {
 		}
 		else
 		{
-			driveDist += (-driveDist+minDriveDist)*Time.deltaTime*1.0f;
+			driveDist += (-driveDist+minDriveDist)*Time.deltaTime;
 			distanceFact += (-distanceFact+driveDist)*Time.deltaTime*2.0f;
 			// Grounded yaw damping grows with the cube of speed, so the camera swings round faster
 			// at high speed; at vel 30 and deltaTime 0.02 it is 0.4+27000*0.02*0.003 = 2.02.

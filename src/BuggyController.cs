@@ -134,15 +134,15 @@ public class BuggyController : MonoBehaviour {
 	
 	public virtual void makeSounds(){
 		
-		GameObject driveSoundsController = GameObject.Find("DriveSounds");
-		if (driveSoundsController == null){
-			driveSoundsController = Instantiate(Resources.Load("DriveSounds")) as GameObject;
+		GameObject driveSoundsObject = GameObject.Find("DriveSounds");
+		if (driveSoundsObject == null){
+			driveSoundsObject = Instantiate(Resources.Load("DriveSounds")) as GameObject;
 		}
 		
-		driveSoundsController.transform.position = transform.position;
-		driveSoundsController.transform.rotation = transform.rotation;
-		driveSoundsController.transform.parent = transform;
-		driveSounds = (DriveSoundsController)driveSoundsController.GetComponent(typeof(DriveSoundsController));
+		driveSoundsObject.transform.position = transform.position;
+		driveSoundsObject.transform.rotation = transform.rotation;
+		driveSoundsObject.transform.parent = transform;
+		driveSounds = (DriveSoundsController)driveSoundsObject.GetComponent(typeof(DriveSoundsController));
 		
 		driveSounds.startSounds();
 	}
@@ -246,10 +246,9 @@ public class BuggyController : MonoBehaviour {
 		
 		Debug.Log("center of mass "+rigidbody.centerOfMass);
 		if (shiftLocation != null){
-			Vector3 vect = shiftLocation.localPosition;
 			// An explicit shiftLocation replaces the centre of mass. Otherwise shiftCenter is
 			// added as an offset.
-			rigidbody.centerOfMass = vect;
+			rigidbody.centerOfMass = shiftLocation.localPosition;
 			
 		}else{
 			rigidbody.centerOfMass += shiftCenter;
@@ -299,7 +298,7 @@ public class BuggyController : MonoBehaviour {
 		// This is the distance moved in one physics step, not a speed. speedFactor reaches 1 at
 		// 1.5 units per step.
 		float speed = delta*rigidbody.velocity.magnitude;
-		Vector3 bVect = rigidbody.velocity.normalized;
+		Vector3 velocityDir = rigidbody.velocity.normalized;
 		
 		speedFactor = speed / 1.5f;
 		speedFactor = speedFactor <= 1 ? speedFactor : 1;
@@ -416,9 +415,9 @@ public class BuggyController : MonoBehaviour {
 				
 				wheelSmoke -= 0.3f;
 				wheelSmoke = wheelSmoke <= 1 ? wheelSmoke : 1;
-				float cameraWheelAngle = Vector3.Dot(data.trans.right,bVect);
-				cameraWheelAngle = cameraWheelAngle >= 0 ? cameraWheelAngle : -cameraWheelAngle;
-				wheelSmoke = wheelSmoke*cameraWheelAngle;
+				float sidewaysFactor = Vector3.Dot(data.trans.right,velocityDir);
+				sidewaysFactor = sidewaysFactor >= 0 ? sidewaysFactor : -sidewaysFactor;
+				wheelSmoke = wheelSmoke*sidewaysFactor;
 				
 				groundedToWheel = Time.time;
 				
@@ -499,11 +498,11 @@ public class BuggyController : MonoBehaviour {
 			slipPoint = slipPoint <= 1 ? slipPoint : 1;
 			slipPoint = slipPoint >= 0.001f ? slipPoint : 0.001f;
 			
-			float groundType = Vector3.Dot(new Vector3(0,1,0),transform.up);
-			groundType = groundType >= 0 ? groundType : 0;
+			float uprightness = Vector3.Dot(new Vector3(0,1,0),transform.up);
+			uprightness = uprightness >= 0 ? uprightness : 0;
 			// Grip falls off with the cube of tilt, and is zero when the buggy is upside down.
-			groundType = groundType*groundType*groundType;
-			groundType = groundType <= 1 ? groundType : 1;
+			uprightness = uprightness*uprightness*uprightness;
+			uprightness = uprightness <= 1 ? uprightness : 1;
 			
 			float steerDeadAffect = steer >= 0 ? steer : -steer;
 			
@@ -512,11 +511,11 @@ public class BuggyController : MonoBehaviour {
 			
 			if (frontFlag){
 				WheelFrictionCurve fc = data.col.sidewaysFriction;
-				fc.stiffness = groundType*slipPoint*(frontSideFriction*0.2f+frontSideFriction*sDown*0.8f);
+				fc.stiffness = uprightness*slipPoint*(frontSideFriction*0.2f+frontSideFriction*sDown*0.8f);
 				data.col.sidewaysFriction = fc;
 			}else{
 				WheelFrictionCurve fc = data.col.sidewaysFriction;
-				fc.stiffness = groundType*slipPoint*(backSideFriction*sDown*0.99f);
+				fc.stiffness = uprightness*slipPoint*(backSideFriction*sDown*0.99f);
 				data.col.sidewaysFriction = fc;
 			}
 			
@@ -669,7 +668,7 @@ public class BuggyController : MonoBehaviour {
 			}
 		}
 		
-		float bVect = rigidbody.velocity.magnitude;
+		float speed = rigidbody.velocity.magnitude;
 		bool isInAir = inair;
 		
 		// During the first second in the air the camera keeps its grounded mode, so small bumps do
@@ -677,7 +676,7 @@ public class BuggyController : MonoBehaviour {
 		if (isInAir && (Time.time-airTime) < 1){
 			isInAir = false;
 		}
-		buggyCamera.CameraLateUpdate(bVect,isInAir,steer);
+		buggyCamera.CameraLateUpdate(speed,isInAir,steer);
 		
 	}
 }

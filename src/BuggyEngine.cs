@@ -54,32 +54,32 @@ public class BuggyEngine : InteractiveScene
 
     public override void Awake()    {
         AdvertizingCenter.DefaultCenter().stopAds();
-        UnityEngine.Vector3 vector = UnityEngine.Physics.gravity;
-        vector.y = -60 * this.gravMult;
-        UnityEngine.Physics.gravity = vector;
+        UnityEngine.Vector3 gravity = UnityEngine.Physics.gravity;
+        gravity.y = -60 * this.gravMult;
+        UnityEngine.Physics.gravity = gravity;
         this.calibrateAccelerometer();
         base.Awake();
         NotificationCenter.DefaultCenter().AddObserver(this.gameObject, "OnGameOver");
-        UnityEngine.GameObject gameObject = UnityEngine.GameObject.Find("StartPosition");
+        UnityEngine.GameObject startPosition = UnityEngine.GameObject.Find("StartPosition");
         if (this.buggyController == null)
         {
             this.buggyController = (BuggyController)UnityEngine.Object.FindObjectOfType(typeof(BuggyController));
         }
-        String name = "buggy_1";
+        String buggyName = "buggy_1";
         if (this.buggyController == null)
         {
-            name = UnityEngine.PlayerPrefs.GetString("selectedBuggy", "buggy_1");
-            UnityEngine.Debug.Log(System.Convert.ToString(RuntimeServices.op_Addition(System.Convert.ToString("selected buggy "), name)));
-            UnityEngine.GameObject gameObject2 = null;
-            if (gameObject != null)
+            buggyName = UnityEngine.PlayerPrefs.GetString("selectedBuggy", "buggy_1");
+            UnityEngine.Debug.Log(RuntimeServices.op_Addition("selected buggy ", buggyName));
+            UnityEngine.GameObject buggy = null;
+            if (startPosition != null)
             {
-                gameObject2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(name), gameObject.transform.position, gameObject.transform.rotation);
+                buggy = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(buggyName), startPosition.transform.position, startPosition.transform.rotation);
             }
             else
             {
-                gameObject2 = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(name));
+                buggy = (UnityEngine.GameObject)UnityEngine.Object.Instantiate(UnityEngine.Resources.Load(buggyName));
             }
-            this.buggyController = (BuggyController)gameObject2.GetComponent(typeof(BuggyController));
+            this.buggyController = (BuggyController)buggy.GetComponent(typeof(BuggyController));
         }
         else
         {
@@ -192,13 +192,12 @@ public class BuggyEngine : InteractiveScene
                 btn.setOff();
             }
         }
-        HashArray tempArray = new HashArray();
+        HashArray keptTouches = new HashArray();
         int index = 0;
-        ProxyTouch[] touches = remainingTouches;
-        int length = ((System.Array)touches).Length;
+        int length = remainingTouches.Length;
         while (index < length)
         {
-            UnityEngine.Ray ray = ((UnityEngine.Component)this.interfaceRayCastmanager).camera.ScreenPointToRay(new UnityEngine.Vector3(touches[index].position.x, touches[index].position.y));
+            UnityEngine.Ray ray = this.interfaceRayCastmanager.camera.ScreenPointToRay(new UnityEngine.Vector3(remainingTouches[index].position.x, remainingTouches[index].position.y));
             UnityEngine.RaycastHit hit = default(UnityEngine.RaycastHit);
             System.Boolean hitObject = false;
             if (UnityEngine.Physics.Raycast(ray, out hit, float.PositiveInfinity, this.interfaceRayCastmanager.layerMask))
@@ -212,23 +211,17 @@ public class BuggyEngine : InteractiveScene
             }
             if (!hitObject)
             {
-                tempArray.Add(touches[index]);
+                keptTouches.Add(remainingTouches[index]);
             }
-            checked
-            {
-                index++;
-            }
+            index++;
         }
-        int number = tempArray.length;
+        int number = keptTouches.length;
         ProxyTouch[] results = new ProxyTouch[number];
         int i = 0;
         while (i < number)
         {
-            results[i] = tempArray.Get(i) as ProxyTouch;
-            checked
-            {
-                i++;
-            }
+            results[i] = keptTouches.Get(i) as ProxyTouch;
+            i++;
         }
         return results;
     }
@@ -285,7 +278,7 @@ public class BuggyEngine : InteractiveScene
             float airTime = this.buggyController.getAirTime();
             UnityEngine.Vector3 airSpin = this.buggyController.getAirSpin();
             this.inGameScoreDisplay.updateScore((int)airTime, airSpin, this.buggyController.recordJump, this.buggyController.invalid);
-            UnityEngine.Vector3 buggyPos = ((UnityEngine.Component)this.mainCamera).gameObject.camera.WorldToViewportPoint(this.buggyController.transform.position);
+            UnityEngine.Vector3 buggyPos = this.mainCamera.gameObject.camera.WorldToViewportPoint(this.buggyController.transform.position);
             this.inGameScoreDisplay.setLoc(buggyPos);
             this.fuelDisplay.updateFuelAmount(this.buggyController.fuelConsumption);
             if (this.useEnvUpdate)

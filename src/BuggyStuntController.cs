@@ -29,11 +29,11 @@ public class BuggyStuntController : MonoBehaviour {
 		// Scaling by deltaTime*50 keeps torque per second about even at different frame rates; at
 		// 50 fps the factor is 1, so offset is 150 + stuntXtra.
 		float offset = (150 + stuntXtra) * Time.deltaTime * 50;
-		Vector3 v1 = this.cameraTransform.right;
-		Vector3 v2 = this.cameraTransform.up;
+		Vector3 cameraRight = this.cameraTransform.right;
+		Vector3 cameraUp = this.cameraTransform.up;
 		// Vertical drag pitches about the camera's right axis and horizontal drag rolls about its
 		// up axis, so flips follow the view rather than the car.
-		Vector3 result = v1 * delta.y / swipeY + v2 * -delta.x / swipeX;
+		Vector3 result = cameraRight * delta.y / swipeY + cameraUp * -delta.x / swipeX;
 		rigidbody.AddTorque(offset * 1500 * result);
 		// Each move refreshes this stamp, so a finger only counts as resting after 0.3 s without
 		// movement.
@@ -76,20 +76,20 @@ public class BuggyStuntController : MonoBehaviour {
 			float t = (Time.time - swipeTime) / 0.5f;
 			t = (t <= 1) ? t : 1;
 			float strength = 1 - t;
-			Vector3 v1 = this.cameraTransform.right;
-			Vector3 v2 = this.cameraTransform.forward;
+			Vector3 cameraRight = this.cameraTransform.right;
+			Vector3 cameraForward = this.cameraTransform.forward;
 			// Flattening both camera axes keeps the explosion point level, so drag direction maps
 			// onto the ground plane only.
-			v1.y = 0;
-			v1.Normalize();
-			v2.y = 0;
-			v2.Normalize();
+			cameraRight.y = 0;
+			cameraRight.Normalize();
+			cameraForward.y = 0;
+			cameraForward.Normalize();
 			Vector2 extraDrag = -this.dragLoc + evt.position;
 			float w = Screen.width * 1f;
 			float h = Screen.height * 1f;
 			// The explosion sits below the car and opposite the drag, at most 3 units off per axis
 			// for a full-screen swipe, pushing the car in the swipe direction.
-			Vector3 explosionV = this.transform.position - (float)3 * v1 * extraDrag.x / w - (float)3 * v2 * extraDrag.y / h + new Vector3(0, -1f, 0);
+			Vector3 explosionV = this.transform.position - 3f * cameraRight * extraDrag.x / w - 3f * cameraForward * extraDrag.y / h + new Vector3(0, -1f, 0);
 			lastSwipe = Time.time;
 			float speed = 50;
 			// During a record jump no force is applied; the score display is told about the swipe

@@ -25,12 +25,11 @@ public class CarInteraction : MonoBehaviour {
 		// In the editor, unless overrideEditor is set, arrow keys drive input and the on-screen
 		// buttons are switched off and then lit to mirror the keys.
 		if (Application.isEditor && !this.overrideEditor) {
-			ButtonToggleControl[] buttons = this.bumps;
 			int i = 0;
-			int length1 = buttons.Length;
-			while (i < length1) {
-				buttons[i].setOff();
-				i = (i + 1);
+			int length = this.bumps.Length;
+			while (i < length) {
+				this.bumps[i].setOff();
+				i++;
 			}
 			if (Input.GetKey(KeyCode.LeftArrow)) {
 				leftSelected = true;

@@ -15,22 +15,22 @@ public class Controller : MonoBehaviour
 
     public virtual void FixedUpdate()
     {
-        UnityEngine.Vector3 vector = default(UnityEngine.Vector3);
+        UnityEngine.Vector3 direction = default(UnityEngine.Vector3);
         if (this.simulateAccelerometer)
         {
-            vector.x = UnityEngine.Input.GetAxis("Horizontal");
-            vector.z = UnityEngine.Input.GetAxis("Vertical");
+            direction.x = UnityEngine.Input.GetAxis("Horizontal");
+            direction.z = UnityEngine.Input.GetAxis("Vertical");
         }
         else
         {
-            vector.x = - UnityEngine.Input.acceleration.y;
-            vector.z = UnityEngine.Input.acceleration.x;
-            if (vector.sqrMagnitude > 1)
+            direction.x = - UnityEngine.Input.acceleration.y;
+            direction.z = UnityEngine.Input.acceleration.x;
+            if (direction.sqrMagnitude > 1)
             {
-                vector.Normalize();
+                direction.Normalize();
             }
         }
-        this.rigidbody.AddForce(vector * this.force);
+        this.rigidbody.AddForce(direction * this.force);
     }
 
     public virtual void Start()

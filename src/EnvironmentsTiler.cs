@@ -27,8 +27,8 @@ public class EnvironmentsTiler : MonoBehaviour
         if (centerLandscape == null) useTiling = false;
         buggyController = (BuggyController)FindObjectOfType(typeof(BuggyController));
         if (buggyController == null) useTiling = false;
-        GameObject extraCopy = extraBits.gameObject;
-        GameObject go2 = null;
+        GameObject extraBitsObject = extraBits.gameObject;
+        GameObject tileExtras = null;
         if (useTiling)
         {
             Vector3 newPosition = default(Vector3);
@@ -38,21 +38,21 @@ public class EnvironmentsTiler : MonoBehaviour
             landscapes[0].myLocation = LandScapePlacement.FORWARD;
             // Every tile gets its own copy of extraBits with colliders stripped, so only the real
             // extraBits on the center tile is solid.
-            go2 = (GameObject)Instantiate(extraCopy, newPosition, extraCopy.transform.rotation);
-            diableColliders(go2);
-            go2.transform.parent = landscapes[0].transform;
+            tileExtras = (GameObject)Instantiate(extraBitsObject, newPosition, extraBitsObject.transform.rotation);
+            diableColliders(tileExtras);
+            tileExtras.transform.parent = landscapes[0].transform;
             newPosition = new Vector3(displacement, 0, displacement);
             landscapes[1] = (LandScapeController)Instantiate(centerLandscape, newPosition, centerLandscape.transform.rotation);
             landscapes[1].myLocation = LandScapePlacement.CORNER;
-            go2 = (GameObject)Instantiate(extraCopy, newPosition, extraCopy.transform.rotation);
-            diableColliders(go2);
-            go2.transform.parent = landscapes[1].transform;
+            tileExtras = (GameObject)Instantiate(extraBitsObject, newPosition, extraBitsObject.transform.rotation);
+            diableColliders(tileExtras);
+            tileExtras.transform.parent = landscapes[1].transform;
             newPosition = new Vector3(displacement, 0, 0);
             landscapes[2] = (LandScapeController)Instantiate(centerLandscape, newPosition, centerLandscape.transform.rotation);
             landscapes[2].myLocation = LandScapePlacement.SIDE;
-            go2 = (GameObject)Instantiate(extraCopy, newPosition, extraCopy.transform.rotation);
-            diableColliders(go2);
-            go2.transform.parent = landscapes[2].transform;
+            tileExtras = (GameObject)Instantiate(extraBitsObject, newPosition, extraBitsObject.transform.rotation);
+            diableColliders(tileExtras);
+            tileExtras.transform.parent = landscapes[2].transform;
         }
     }
 
@@ -136,10 +136,10 @@ public class EnvironmentsTiler : MonoBehaviour
             for (int pI = 0; pI < pickups.length; pI = pI + 1)
             {
                 int minIndex = 0;
-                TrackPickup gT = (pickups.Get(pI) as TrackPickup);
-                if (!gT.forceLocation)
+                TrackPickup pickup = (pickups.Get(pI) as TrackPickup);
+                if (!pickup.forceLocation)
                 {
-                    pickupLoc = gT.startLoc;
+                    pickupLoc = pickup.startLoc;
                     // Distances are compared as squares to avoid square roots. Only the order
                     // matters.
                     dif = -buggyPosition + (pickupLoc + centerPos);
@@ -170,11 +170,11 @@ public class EnvironmentsTiler : MonoBehaviour
                     // position.
                     if (minIndex == 0) newLoc = extraBits.position + pickupLoc;
                     else {
-                        int iii = minIndex - 1;
-                        newLoc = landscapes[iii].transform.position + pickupLoc;
+                        int tileIndex = minIndex - 1;
+                        newLoc = landscapes[tileIndex].transform.position + pickupLoc;
                     }
-                    gT.transform.position = newLoc;
-                } else gT.enforceLocation();
+                    pickup.transform.position = newLoc;
+                } else pickup.enforceLocation();
             }
         }
     }
@@ -186,14 +186,14 @@ public class EnvironmentsTiler : MonoBehaviour
     public virtual void diableColliders(GameObject go)
     {
         Collider c = default(Collider);
-        ExplosivePickup newEp = default(ExplosivePickup);
+        ExplosivePickup explosive = default(ExplosivePickup);
         int i = 0;
         Component[] colliders = go.GetComponentsInChildren(typeof(Collider));
         for (int icnt = colliders.Length; i < icnt; i = i + 1)
         {
             c = (Collider)colliders[i];
-            newEp = (ExplosivePickup)c.gameObject.GetComponent(typeof(ExplosivePickup));
-            if (newEp) newEp.kill();
+            explosive = (ExplosivePickup)c.gameObject.GetComponent(typeof(ExplosivePickup));
+            if (explosive) explosive.kill();
             Destroy(c);
         }
     }

@@ -8,7 +8,7 @@ public class FuelDisplay : MonoBehaviour {
 	public string lastFuelAmount = "";
 	public ScoreManagement scoreManagement;
 
-	public virtual void startFuelAmount(float fa)
+	public virtual void startFuelAmount(float startAmount)
 	{
 		fuelAmount = scoreManagement.fuelAmount;
 		drawFuel();
@@ -37,11 +37,11 @@ public class FuelDisplay : MonoBehaviour {
 	{
 		// Only the whole-number part is shown, and the text is redrawn only when it changes, e.g.
 		// 42.7 and 42.1 both show "42".
-		string d = string.Empty + Mathf.Floor(fuelAmount);
-		if(d != lastFuelAmount)
+		string fuelText = string.Empty + Mathf.Floor(fuelAmount);
+		if(fuelText != lastFuelAmount)
 		{
-			fuelDisplay.DrawText(d);
-			lastFuelAmount = d;
+			fuelDisplay.DrawText(fuelText);
+			lastFuelAmount = fuelText;
 		}
 	}
 

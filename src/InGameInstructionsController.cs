@@ -90,12 +90,12 @@ public class InGameInstructionsController : MonoBehaviour
         ToggleVisibility(false);
     }
 
-    public virtual void ToggleVisibility(bool _bool)
+    public virtual void ToggleVisibility(bool visible)
     {
         // Only the root renderer of each part is toggled, not any children.
-        topGo.renderer.enabled = _bool;
-        middleGo.renderer.enabled = _bool;
-        bottomGo.renderer.enabled = _bool;
+        topGo.renderer.enabled = visible;
+        middleGo.renderer.enabled = visible;
+        bottomGo.renderer.enabled = visible;
     }
 
     public virtual void setAnimatedOut()
@@ -108,9 +108,9 @@ public class InGameInstructionsController : MonoBehaviour
     /// <summary>
     /// true snaps straight into place. false tweens in.
     /// </summary>
-    public virtual void animateIn(bool _bool)
+    public virtual void animateIn(bool immediate)
     {
-        if (_bool)
+        if (immediate)
         {
             topGo.transform.position = startTop;
             middleGo.transform.position = startMiddle;
@@ -120,45 +120,39 @@ public class InGameInstructionsController : MonoBehaviour
 
     public virtual void animateIn()
     {
-        GameObject go = topGo;
         Hashtable o = new Hash();
         o.Add("position", startTop);
         o.Add("time", inTime);
         o.Add("easeType", "easeOutExpo");
-        iTween.MoveTo(go, o);
-        GameObject go2 = middleGo;
+        iTween.MoveTo(topGo, o);
         Hashtable o2 = new Hash();
         o2.Add("position", startMiddle);
         o2.Add("time", inTime);
         o2.Add("easeType", "easeOutBack");
-        iTween.MoveTo(go2, o2);
-        GameObject go3 = bottomGo;
+        iTween.MoveTo(middleGo, o2);
         Hashtable o3 = new Hash();
         o3.Add("position", startBottom);
         o3.Add("time", inTime);
         o3.Add("easeType", "easeOutExpo");
-        iTween.MoveTo(go3, o3);
+        iTween.MoveTo(bottomGo, o3);
     }
 
     public virtual void animateOut()
     {
-        GameObject go = topGo;
         Hashtable o = new Hash();
         o.Add("position", endTop);
         o.Add("time", outTime);
         o.Add("easeType", "easeInSine");
-        iTween.MoveTo(go, o);
-        GameObject go2 = middleGo;
+        iTween.MoveTo(topGo, o);
         Hashtable o2 = new Hash();
         o2.Add("position", endMiddle);
         o2.Add("time", outTime);
         o2.Add("easeType", "easeInSine");
-        iTween.MoveTo(go2, o2);
-        GameObject go3 = bottomGo;
+        iTween.MoveTo(middleGo, o2);
         Hashtable o3 = new Hash();
         o3.Add("position", endBottom);
         o3.Add("time", outTime);
         o3.Add("easeType", "easeInSine");
-        iTween.MoveTo(go3, o3);
+        iTween.MoveTo(bottomGo, o3);
     }
 }

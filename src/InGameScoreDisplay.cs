@@ -93,15 +93,13 @@ public class InGameScoreDisplay : MonoBehaviour {
 	public virtual void newBonusDisplay(string bonus)
 	{		
 		swipeRender.enabled = false;
-		string td = string.Empty;
-		string[] dg = new string[bonusList.Length];
-		float[] td2 = new float[bonusList.Length];
+		string[] previousTexts = new string[bonusList.Length];
+		float[] previousTimes = new float[bonusList.Length];
 		
 		for(var i =0; i < bonusList.Length;i++)
 		{
-			td = bonusList[i].displayText;
-			dg[i] = td;
-			td2[i] = bonusList[i].remainingTime();
+			previousTexts[i] = bonusList[i].displayText;
+			previousTimes[i] = bonusList[i].remainingTime();
 		}
 		
 		// Iterates from the bottom so each slot is overwritten only after its text has been copied
@@ -109,10 +107,9 @@ public class InGameScoreDisplay : MonoBehaviour {
 		for(int i = bonusList.Length - 1; i >= 1; i--)
 		{
 			int m = i-1;
-			string bstr = dg[m];
-			if(bstr != string.Empty)
+			if(previousTexts[m] != string.Empty)
 			{
-				bonusList[i].reDrawText(dg[m],td2[m]);
+				bonusList[i].reDrawText(previousTexts[m],previousTimes[m]);
 			}
 			else
 			{
@@ -369,10 +366,10 @@ public class InGameScoreDisplay : MonoBehaviour {
 		
 		// Needle turns 180 degrees across the range up to MaxMultiplier; above it the angle stays
 		// at 180.
-		float be = (scoreMultiplier*1.0f) / MaxMultiplier;
-		be = (be*180.0f) <= 180.0f ? be*180.0f : 180.0f ;
+		float needleAngle = scoreMultiplier / MaxMultiplier;
+		needleAngle = (needleAngle*180.0f) <= 180.0f ? needleAngle*180.0f : 180.0f ;
 		
-		stuntOmeter.transform.localEulerAngles = new Vector3(0,180-be,0);
+		stuntOmeter.transform.localEulerAngles = new Vector3(0,180-needleAngle,0);
 		scoreManagement.driveSounds.newBonus ((int)scoreMultiplier);
 		// Going past MaxMultiplier jumps the value to 1.5 times the maximum (30 with the default
 		// 20) and starts the stunt particles.

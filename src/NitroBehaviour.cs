@@ -4,9 +4,9 @@ using UnityEngine;
 [Serializable]
 public class NitroBehaviour : MonoBehaviour {
 	public virtual void createNitro() {
-		GameObject tmpObj = (GameObject)Instantiate(Resources.Load("NitroBoosterDisplay"), this.targetTransform.position, Quaternion.identity);
-		tmpObj.transform.parent = this.targetTransform;
-		this.nitroDisplay = (NitroDisplay)tmpObj.GetComponent(typeof(NitroDisplay));
+		GameObject displayObject = (GameObject)Instantiate(Resources.Load("NitroBoosterDisplay"), this.targetTransform.position, Quaternion.identity);
+		displayObject.transform.parent = this.targetTransform;
+		this.nitroDisplay = (NitroDisplay)displayObject.GetComponent(typeof(NitroDisplay));
 		this.nitroDisplay.deactivate();
 	}
 	
@@ -29,16 +29,16 @@ public class NitroBehaviour : MonoBehaviour {
 	
 	public virtual void OnNitroStart(Notification notification) {
 		// notification.data must parse as a float or this throws.
-		float nosDuration = float.Parse(notification.data);
-		Debug.Log("nitro time " + nosDuration);
-		StartNitro(0.75f, nosDuration);
+		float duration = float.Parse(notification.data);
+		Debug.Log("nitro time " + duration);
+		StartNitro(0.75f, duration);
 	}
 	
 	public virtual void OnRampStart(Notification notification) {
-		float nosDuration = float.Parse(notification.data);
-		Debug.Log("nitro time " + nosDuration);
+		float duration = float.Parse(notification.data);
+		Debug.Log("nitro time " + duration);
 		// Ramp boosts push twice as hard as nitro (1.5 against 0.75).
-		StartNitro(1.5f, nosDuration);
+		StartNitro(1.5f, duration);
 	}
 	
 	public virtual void StartNitro(float boostLevel, float duration) {
@@ -74,10 +74,10 @@ public class NitroBehaviour : MonoBehaviour {
 	}
 	
 	public virtual void addExplosion() {
-		Vector3 v1 = -this.targetTransform.forward;
-		Vector3 v2 = -this.targetTransform.up;
+		Vector3 backward = -this.targetTransform.forward;
+		Vector3 downward = -this.targetTransform.up;
 		float speed = 50;
-		this.targetRigidbody.AddExplosionForce(speed * 1000, this.targetTransform.position + (float)5 * v1 - (float)2 * v2, 10f, 3.0f);
+		this.targetRigidbody.AddExplosionForce(speed * 1000, this.targetTransform.position + 5f * backward - 2f * downward, 10f, 3.0f);
 	}
 	
 	public virtual void performLateUpdate() {
@@ -85,10 +85,10 @@ public class NitroBehaviour : MonoBehaviour {
 	}
 
 	public virtual void performFixedUpdate() {
-		float currentTime = Time.time - nitroStartTime;
+		float elapsed = Time.time - nitroStartTime;
 		// Once time runs out both update hooks are removed, and a later StartNitro must register
 		// them again.
-		if (currentTime > nosDuration) {
+		if (elapsed > nosDuration) {
 			if (raceEffects != null) {
 				raceEffects.hideBoost();
 			}
@@ -98,22 +98,22 @@ public class NitroBehaviour : MonoBehaviour {
 			UpdateCenter.DefaultCenter().removeLateUpdateObject(this.gameObject);
 			nitroInUse = false;
 		} else {
-			// cF runs 0 to 1 over the boost; NOS peaks at 4 halfway through (sin(pi/2) = 1) and
+			// progress runs 0 to 1 over the boost; NOS peaks at 4 halfway through (sin(pi/2) = 1) and
 			// returns to 1 at the end.
-			float cF = currentTime / nosDuration;
-			applyNitro(1 - cF);
-			this.buggyController.NOS = 1 + Mathf.Sin(cF * 3.1415927f) * 3L;
+			float progress = elapsed / nosDuration;
+			applyNitro(1 - progress);
+			this.buggyController.NOS = 1 + Mathf.Sin(progress * Mathf.PI) * 3f;
 		}
 	}
 	
 	public virtual void applyNitro(float factor) {
 		// The passed fade factor is overwritten, so force stays constant for the whole boost.
 		factor = 1;
-		Vector3 v1 = this.targetTransform.forward;
+		Vector3 force = this.targetTransform.forward;
 		float speed = 50;
 		// With level 0.75 this is 50*100*0.75 = 3750 along forward in every physics step.
-		v1 = v1 * speed * 100L * this.nitrousLevel * factor;
-		this.targetRigidbody.AddForce(v1.x, v1.y, v1.z);
+		force = force * speed * 100f * this.nitrousLevel * factor;
+		this.targetRigidbody.AddForce(force.x, force.y, force.z);
 	}
 	
 	public float nitrousLevel;

@@ -16,10 +16,10 @@ public class NitroDisplay : MonoBehaviour {
 	
 	public virtual void lookAtCamera(Transform trans) {
 		// Emitter velocity points from trans1 toward the camera at speed 4.
-		Vector3 v1 = -this.trans1.position + trans.position;
-		v1.Normalize();
-		this.level1.worldVelocity = v1 * 4;
-		this.trans2.position = trans.position - v1 * 9;
+		Vector3 toCamera = -this.trans1.position + trans.position;
+		toCamera.Normalize();
+		this.level1.worldVelocity = toCamera * 4;
+		this.trans2.position = trans.position - toCamera * 9;
 		this.trans2.rotation = trans.rotation;
 		// trans2 is placed 9 units in front of the camera and re-parented to it on every call.
 		this.trans2.parent = trans;

@@ -8,9 +8,9 @@ public class SoftBodyScript : MonoBehaviour {
 	private MeshFilter filter;
 	public GameObject ballObject;
 	private Array ballList;
-	private Array groups = new Array();	
+	private Array linkedEdges = new Array();	
 	private bool found;
-	private string done;	
+	private string edgeKey;	
 	private HingeJoint aJoint;
 	private GameObject go;
 	private int links;
@@ -36,19 +36,19 @@ public class SoftBodyScript : MonoBehaviour {
 		mergeVertices();
 		
 		filter = gameObject.GetComponent(typeof(MeshFilter)) as MeshFilter;
-		Mesh verts = filter.mesh;
-		int[] tris = verts.triangles;
-		var mverts = verts.vertices;
-		trace("verts "+mverts.GetLength(0)+" "+tris.GetLength(0));
-		var cnt = 0;		
+		Mesh mesh = filter.mesh;
+		int[] tris = mesh.triangles;
+		var vertices = mesh.vertices;
+		trace("verts "+vertices.GetLength(0)+" "+tris.GetLength(0));
+		var ballCount = 0;		
 		
 		// warp in the balls..
-		foreach (var v in mverts) {
-			bool first = false;			
+		foreach (var v in vertices) {
+			bool matched = false;			
 			foreach (GameObject ball in ballList) {				
 				// Balls stand at the vertices' world positions.
 				if (Vector3.Distance(transform.TransformPoint(v), ball.transform.position) < 0.1f) {					
-					first = true;
+					matched = true;
 					// A vertex near an existing ball adds a second reference to it, so ballList
 					// keeps one entry per vertex index.
 					ballList.Add(ball);
@@ -56,10 +56,10 @@ public class SoftBodyScript : MonoBehaviour {
 				}
 			}
 			
-			if (first == false) {
-				cnt+=1;
-				var tmp = (GameObject)Object.Instantiate(ballObject, transform.TransformPoint(v), Quaternion.identity);
-				ballList.Add(tmp);									
+			if (matched == false) {
+				ballCount+=1;
+				var newBall = (GameObject)Object.Instantiate(ballObject, transform.TransformPoint(v), Quaternion.identity);
+				ballList.Add(newBall);									
 			}	
 				
 		}
@@ -67,48 +67,48 @@ public class SoftBodyScript : MonoBehaviour {
 		
 		
 		for (int j = 0; j < tris.GetLength(0); j+=3) {
-			var b = tris[j];
-			var c1 = tris[j+1];
-			var c2 = tris[j+2];
+			var corner0 = tris[j];
+			var corner1 = tris[j+1];
+			var corner2 = tris[j+2];
 			
 			
 			// Edge keys put the lower index first, so a shared edge is linked once either way.
-			done = ""+Mathf.Min(b,c1)+"_"+Mathf.Max(b,c1);
-			foreach (var i in groups) {
-				if (object.Equals(i, done)) 
+			edgeKey = ""+Mathf.Min(corner0,corner1)+"_"+Mathf.Max(corner0,corner1);
+			foreach (var key in linkedEdges) {
+				if (object.Equals(key, edgeKey)) 
 					found = true;
 			}			
 			 
 			if (found == false) {
-				connectBodys( (GameObject)ballList[b], (GameObject)ballList[c1]);
-				groups.Add( done );
+				connectBodys( (GameObject)ballList[corner0], (GameObject)ballList[corner1]);
+				linkedEdges.Add( edgeKey );
 			}				
 			
 			found = false;			
-			done = ""+Mathf.Min(c1,c2)+"_"+Mathf.Max(c1,c2);
-			foreach (var i in groups) {
-				if (object.Equals(i, done)) 
+			edgeKey = ""+Mathf.Min(corner1,corner2)+"_"+Mathf.Max(corner1,corner2);
+			foreach (var key in linkedEdges) {
+				if (object.Equals(key, edgeKey)) 
 					found = true;
 			}
 			
 			if (found == false) {
-				connectBodys( (GameObject)ballList[c1], (GameObject)ballList[c2]);
-				groups.Add( done );
+				connectBodys( (GameObject)ballList[corner1], (GameObject)ballList[corner2]);
+				linkedEdges.Add( edgeKey );
 			}
 			found = false;
-			done = ""+Mathf.Min(c2,b)+"_"+Mathf.Max(c2,b);
-			foreach (var i in groups) {
-				if (object.Equals(i, done)) 
+			edgeKey = ""+Mathf.Min(corner2,corner0)+"_"+Mathf.Max(corner2,corner0);
+			foreach (var key in linkedEdges) {
+				if (object.Equals(key, edgeKey)) 
 					found = true;
 			}
 			
 			if (found == false) {
-				connectBodys( (GameObject)ballList[c2], (GameObject)ballList[b]);
-				groups.Add( done );
+				connectBodys( (GameObject)ballList[corner2], (GameObject)ballList[corner0]);
+				linkedEdges.Add( edgeKey );
 			}						
 			found = false;
 		}
-		print("softbody.Start : vert length " + mverts.GetLength(0) + " tris :" + filter.mesh.triangles.GetLength(0) + " balllist :"+cnt+" links maade:"+links);
+		print("softbody.Start : vert length " + vertices.GetLength(0) + " tris :" + filter.mesh.triangles.GetLength(0) + " balllist :"+ballCount+" links maade:"+links);
 	}
 	
 	public virtual void connectBodys (GameObject bodyA, GameObject bodyB) {
@@ -139,8 +139,8 @@ public class SoftBodyScript : MonoBehaviour {
 		for (int j = 0; j < verts.GetLength(0) ; j++) {
 			// Vertices without a ball keep their previous position.
 			if (ballList.length > j) {
-					var l = (GameObject)ballList[j];
-					verts[j]  = -center + l.rigidbody.position;
+					var ball = (GameObject)ballList[j];
+					verts[j]  = -center + ball.rigidbody.position;
 			}
 		}
 			

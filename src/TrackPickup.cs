@@ -14,10 +14,10 @@ public class TrackPickup : MonoBehaviour {
 	
 	public virtual void enforceLocation() {
 		startLoc = this.transform.position;
-		GameObject go = GameObject.Find("ExtraBits");
-		if (go != null) {
+		GameObject extraBits = GameObject.Find("ExtraBits");
+		if (extraBits != null) {
 			// Without an "ExtraBits" object the parent stays unchanged.
-			this.transform.parent = go.transform;
+			this.transform.parent = extraBits.transform;
 		}
 	}
 	
@@ -47,10 +47,9 @@ public class TrackPickup : MonoBehaviour {
 		}
 		scoreManagement.removeFromList(this);
 		buggyEngine.pickups.Remove(this);
-		GameObject go = this.gameObject;
 		// Shrinks over 0.6 s, and the object is destroyed after 1 s so the sound and scale-out can
 		// play.
-		iTween.ScaleTo(go, iTween.Hash("scale", new Vector3(0.01f, 0.01f, 0.01f), "time", 0.6f, "easetype", "easeOutBack"));
+		iTween.ScaleTo(this.gameObject, iTween.Hash("scale", new Vector3(0.01f, 0.01f, 0.01f), "time", 0.6f, "easetype", "easeOutBack"));
 		this.gameObject.BroadcastMessage("DestroyMe");
 		UnityEngine.Object.Destroy(this.gameObject, 1);
 	}

@@ -52,19 +52,16 @@ public class TyreTrack : MonoBehaviour {
 	{
 		// Each segment owns 4 vertices and 2 triangles, so 20 segments use 80 vertices and 120
 		// triangle indices.
-		int drawElements2 = drawElements*4;
+		int vertexTotal = drawElements*4;
 		
-		int size = 0;
-		
-		Vector3 upvec = new Vector3(0,0,0);
-		displayVertices = new Vector3[drawElements2];
+		displayVertices = new Vector3[vertexTotal];
 		
 		int vertexCount = 0;
-		int removeCount = 0;
-		displayUV = new Vector2[drawElements2];
+		int triangleIndex = 0;
+		displayUV = new Vector2[vertexTotal];
 		int tricount = drawElements*2*3;
 		int[] displayTri = new int[tricount];
-		normals = new Vector3[drawElements2];
+		normals = new Vector3[vertexTotal];
 		
 		// Segments form a ring buffer; once all are used the oldest quad is redrawn.
 		segments = new SegmentDefinition[drawElements];
@@ -76,41 +73,41 @@ public class TyreTrack : MonoBehaviour {
 		for(int i = 0; i < drawElements; i++)
 		{
 			segments[i] =  new SegmentDefinition();
-			int id = vertexCount;
-			int idz = vertexCount+1;
-			int id2 = vertexCount+2;
-			int idz2 = vertexCount+3;
-			Vector3 upvec2 = new Vector3(0,1,0);
-			normals[vertexCount] = upvec2;
-			normals[vertexCount + 1] = upvec2;
-			normals[vertexCount + 2] = upvec2;
-			normals[vertexCount + 3] = upvec2;
-			segments[i].A = id;
-			segments[i].B = idz;
-			segments[i].C = id2;
-			segments[i].D = idz2;
+			int idA = vertexCount;
+			int idB = vertexCount+1;
+			int idC = vertexCount+2;
+			int idD = vertexCount+3;
+			Vector3 normal = new Vector3(0,1,0);
+			normals[vertexCount] = normal;
+			normals[vertexCount + 1] = normal;
+			normals[vertexCount + 2] = normal;
+			normals[vertexCount + 3] = normal;
+			segments[i].A = idA;
+			segments[i].B = idB;
+			segments[i].C = idC;
+			segments[i].D = idD;
 			
 			segments[i].normalids = new int[] {vertexCount,vertexCount+1,vertexCount+2,vertexCount+3};
 			vertexCount+= 4;
-			displayTri[removeCount] = idz;
-			removeCount++;
-			displayTri[removeCount] = id;
-			removeCount++;
-			displayTri[removeCount] = idz2;
-			removeCount++;
-			displayTri[removeCount] = idz2;
-			removeCount++;
-			displayTri[removeCount] = id;
-			removeCount++;
-			displayTri[removeCount] = id2;
-			removeCount++;
-			displayUV[id] = quad.A;
-			displayUV[idz] = quad.B;
-			displayUV[id2] = quad.C;
-			displayUV[idz2] = quad.D;
+			displayTri[triangleIndex] = idB;
+			triangleIndex++;
+			displayTri[triangleIndex] = idA;
+			triangleIndex++;
+			displayTri[triangleIndex] = idD;
+			triangleIndex++;
+			displayTri[triangleIndex] = idD;
+			triangleIndex++;
+			displayTri[triangleIndex] = idA;
+			triangleIndex++;
+			displayTri[triangleIndex] = idC;
+			triangleIndex++;
+			displayUV[idA] = quad.A;
+			displayUV[idB] = quad.B;
+			displayUV[idC] = quad.C;
+			displayUV[idD] = quad.D;
 		}
-		Color[] colors = new Color[drawElements2];
-		for(int i = 0; i < drawElements2; i++)
+		Color[] colors = new Color[vertexTotal];
+		for(int i = 0; i < vertexTotal; i++)
 		{
 			colors[i]= Color.white;
 		}
@@ -157,7 +154,7 @@ public class TyreTrack : MonoBehaviour {
 				lastDrawLoc = loc;
 				resetLoc = false;
 			}
-			float testing = Vector4.Distance(loc,lastDrawLoc);
+			float drawDistance = Vector4.Distance(loc,lastDrawLoc);
 			
 			displayVertices[segment.C]= lastDrawLoc+lastXvect*tyreWidth/2.0f;
 			displayVertices[segment.D]= lastDrawLoc-lastXvect*tyreWidth/2.0f;
@@ -165,7 +162,7 @@ public class TyreTrack : MonoBehaviour {
 			displayVertices[segment.B]= loc - xvect*tyreWidth/2.0f;
 			// Once the quad grows past maxdrawDistance its far edge is fixed and drawing moves to
 			// the next segment, wrapping round at the end.
-			if(testing > maxdrawDistance)
+			if(drawDistance > maxdrawDistance)
 			{
 				lastXvect = xvect;
 				lastDrawLoc = loc;
