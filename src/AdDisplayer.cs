@@ -24,38 +24,36 @@ public class AdDisplayer : DynamicTextRolloverButton
         this.displayLoc = this.transform.position.y;
         base.Start();
         UnityEngine.Object.DontDestroyOnLoad(this.gameObject);
-        UnityEngine.Vector3 vector = this.transform.position;
-        vector.y = this.displayLoc + 3.5f;
-        this.transform.position = vector;
+        UnityEngine.Vector3 position = this.transform.position;
+        position.y = this.displayLoc + 3.5f;
+        this.transform.position = position;
     }
 
     public virtual void showMe()
     {
         this.rend.enabled = true;
-        UnityEngine.GameObject gameObject = this.gameObject;
-        Hashtable hashtable = (Hashtable)(new Hash());
-        hashtable.Add("delay", 1f);
-        hashtable.Add("position", new UnityEngine.Vector3(this.transform.position.x, this.displayLoc, this.transform.position.z));
-        hashtable.Add("time", 0.8f);
-        iTween.MoveTo(gameObject, hashtable);
+        Hashtable moveArgs = new Hash();
+        moveArgs.Add("delay", 1f);
+        moveArgs.Add("position", new UnityEngine.Vector3(this.transform.position.x, this.displayLoc, this.transform.position.z));
+        moveArgs.Add("time", 0.8f);
+        iTween.MoveTo(this.gameObject, moveArgs);
     }
 
     public virtual void hideFull()
     {
         this.rend.enabled = false;
-        UnityEngine.Vector3 vector = this.transform.position;
-        vector.y = this.displayLoc + 3.5f;
-        this.transform.position = vector;
+        UnityEngine.Vector3 position = this.transform.position;
+        position.y = this.displayLoc + 3.5f;
+        this.transform.position = position;
     }
 
     public virtual System.Collections.IEnumerator hideMe()
     {
-        UnityEngine.GameObject gameObject = this.gameObject;
-        Hashtable hashtable = (Hashtable)(new Hash());
-        hashtable.Add("delay", 1f);
-        hashtable.Add("position", new UnityEngine.Vector3(this.transform.position.x, this.displayLoc + 3.5f, this.transform.position.z));
-        hashtable.Add("time", 0.8f);
-        iTween.MoveTo(gameObject, hashtable);
+        Hashtable moveArgs = new Hash();
+        moveArgs.Add("delay", 1f);
+        moveArgs.Add("position", new UnityEngine.Vector3(this.transform.position.x, this.displayLoc + 3.5f, this.transform.position.z));
+        moveArgs.Add("time", 0.8f);
+        iTween.MoveTo(this.gameObject, moveArgs);
         yield return new UnityEngine.WaitForSeconds(0.8f);
     }
 

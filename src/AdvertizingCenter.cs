@@ -378,13 +378,13 @@ public class AdvertizingCenter : MonoBehaviour
 			
 			int leng = addList.length;
 			int rnd = UnityEngine.Random.Range (0, leng);
-			int ent = 0;
+			int entryIndex = 0;
 			switch (orderStyle) {
 				
 			case "order":
 				if (localOrderNumber >= leng)
 					localOrderNumber = 0;
-				ent = localOrderNumber;
+				entryIndex = localOrderNumber;
 				localOrderNumber = localOrderNumber + 1;
 					
 				PlayerPrefs.SetInt ("localOrderNumber", localOrderNumber);
@@ -394,7 +394,7 @@ public class AdvertizingCenter : MonoBehaviour
 				if (rnd >= leng)
 					rnd = 0;
 					
-				ent = rnd;
+				entryIndex = rnd;
 				
 				break;
 				
@@ -405,7 +405,7 @@ public class AdvertizingCenter : MonoBehaviour
 
 				
 			
-			ImageRequestDetails entry = addList.Get (ent) as ImageRequestDetails;
+			ImageRequestDetails entry = addList.Get (entryIndex) as ImageRequestDetails;
 			
 			targetUrl = entry.url;
 			targetType = entry.view;

@@ -5,7 +5,7 @@ public class AnimationDelay : MonoBehaviour {
 	private Component[] animations;
 	
 	public virtual void Start() {
-		animations = (gameObject as GameObject).GetComponentsInChildren(typeof(Animation), true);
+		animations = gameObject.GetComponentsInChildren(typeof(Animation), true);
 		foreach (Animation anim in animations){
 			anim.Play ();
 			foreach (AnimationState state in anim){

@@ -16,17 +16,13 @@ public class ChildrenAssignment : MonoBehaviour
 
     public virtual void Awake()
     {
-        checked
+        int i = 0;
+        // A null entry in children throws and stops the remaining re-parenting.
+        while (i < this.children.Length)
         {
-            int i = 0;
-            Transform[] array = this.children;
-            // A null entry in children throws and stops the remaining re-parenting.
-            while (i < array.Length)
-            {
-                Transform transform = array[i];
-                transform.parent = this.transform;
-                i = unchecked(i + 1);
-            }
+            Transform child = this.children[i];
+            child.parent = this.transform;
+            i++;
         }
     }
 

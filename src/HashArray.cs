@@ -79,7 +79,7 @@ public class HashArray {
 		for (int i=0; i<c; i++){
 			// The integer overload of Random.Range excludes the upper bound, so the index stays
 			// below the shrinking length.
-			int rndIndex = (int)Random.Range(0, length);
+			int rndIndex = Random.Range(0, length);
 			shuffle.Add ( Get (rndIndex));
 			RemoveAt (rndIndex);
 		}

@@ -14,7 +14,7 @@ public class IsolationCamera : MonoBehaviour
 
     public Camera isolationCamera;
 
-    private int layerMask;
+    private int isolationLayer;
 
     public HashArray isolationBin;
 
@@ -26,7 +26,7 @@ public class IsolationCamera : MonoBehaviour
     public virtual void Start()
     {
         // Layer number, not a bit mask; IsolationObject assigns it straight to GameObject.layer.
-        this.layerMask = 12;
+        this.isolationLayer = 12;
         if (this.targetCamera == null)
         {
             // Falls back to a lookup; if none is found targetCamera stays null and the next line
@@ -47,14 +47,14 @@ public class IsolationCamera : MonoBehaviour
     public virtual void findMainCamera()
     {
         // A camera object named _MainCamera takes priority over the MainCamera tag.
-        GameObject gameObject = GameObject.Find("_MainCamera");
-        if (gameObject == null)
+        GameObject cameraObject = GameObject.Find("_MainCamera");
+        if (cameraObject == null)
         {
-            gameObject = GameObject.FindWithTag("MainCamera");
+            cameraObject = GameObject.FindWithTag("MainCamera");
         }
-        if (gameObject != null)
+        if (cameraObject != null)
         {
-            this.targetCamera = (gameObject.GetComponent(typeof(Camera)) as Camera);
+            this.targetCamera = (cameraObject.GetComponent(typeof(Camera)) as Camera);
         }
     }
 
@@ -98,24 +98,21 @@ public class IsolationCamera : MonoBehaviour
         if (this.isolationBin.length > 0)
         {
             int length = this.isolationBin.length;
-            checked
+            for (int i = length - 1; i >= 0; i--)
             {
-                for (int i = length - 1; i >= 0; i = unchecked(i + -1))
-                {
-                    IsolationObject isolationObject = this.isolationBin.Get(i) as IsolationObject;
-                    isolationObject.resetlayer();
-                    isolationObject.destroy();
-                    this.isolationBin.RemoveAt(i);
-                }
-                this.isolationBin.Clear();
+                IsolationObject isolationObject = this.isolationBin.Get(i) as IsolationObject;
+                isolationObject.resetlayer();
+                isolationObject.destroy();
+                this.isolationBin.RemoveAt(i);
             }
+            this.isolationBin.Clear();
         }
     }
 
     public virtual void isolateObject(GameObject go)
     {
         IsolationObject isolationObject = new IsolationObject();
-        isolationObject.isolate(go, this.layerMask);
+        isolationObject.isolate(go, this.isolationLayer);
         this.isolationBin.Add(isolationObject);
     }
 
@@ -124,41 +121,37 @@ public class IsolationCamera : MonoBehaviour
     /// </summary>
     public static void ActivateIsolation()
     {
-        IsolationCamera isolationCamera = IsolationCamera.isoCamera();
-        isolationCamera.activateCamera();
+        IsolationCamera instance = IsolationCamera.isoCamera();
+        instance.activateCamera();
     }
 
     public static void IsolateGameObject(GameObject go)
     {
-        IsolationCamera isolationCamera = IsolationCamera.isoCamera();
-        isolationCamera.isolateObject(go);
-        isolationCamera.activateCamera();
+        IsolationCamera instance = IsolationCamera.isoCamera();
+        instance.isolateObject(go);
+        instance.activateCamera();
     }
 
     public static void IsolateGroup(GameObject[] goList)
     {
-        IsolationCamera isolationCamera = IsolationCamera.isoCamera();
-        GameObject[] array = goList;
-        checked
+        IsolationCamera instance = IsolationCamera.isoCamera();
+        for (int i = 0; i < goList.Length; i++)
         {
-            for (int i = 0; i < array.Length; i = unchecked(i + 1))
+            GameObject go = goList[i];
+            // Null entries are skipped so partial lists can be passed.
+            if (go != null)
             {
-                GameObject gameObject = array[i];
-                // Null entries are skipped so partial lists can be passed.
-                if (gameObject != null)
-                {
-                    isolationCamera.isolateObject(gameObject);
-                }
+                instance.isolateObject(go);
             }
-            isolationCamera.activateCamera();
         }
+        instance.activateCamera();
     }
 
     public static void ResetIsolation()
     {
-        IsolationCamera isolationCamera = IsolationCamera.isoCamera();
-        isolationCamera.resetIsolation();
-        isolationCamera.deActivateCamera();
+        IsolationCamera instance = IsolationCamera.isoCamera();
+        instance.resetIsolation();
+        instance.deActivateCamera();
     }
 
     /// <summary>
@@ -167,18 +160,18 @@ public class IsolationCamera : MonoBehaviour
     /// </summary>
     public static IsolationCamera isoCamera()
     {
-        GameObject gameObject = GameObject.Find("_IsolationCamera");
-        if (gameObject == null)
+        GameObject cameraObject = GameObject.Find("_IsolationCamera");
+        if (cameraObject == null)
         {
-            gameObject = new GameObject("_IsolationCamera");
-            gameObject.AddComponent(typeof(IsolationCamera));
+            cameraObject = new GameObject("_IsolationCamera");
+            cameraObject.AddComponent(typeof(IsolationCamera));
         }
-        IsolationCamera isolationCamera = gameObject.GetComponent(typeof(IsolationCamera)) as IsolationCamera;
-        if (isolationCamera == null)
+        IsolationCamera instance = cameraObject.GetComponent(typeof(IsolationCamera)) as IsolationCamera;
+        if (instance == null)
         {
-            isolationCamera = (gameObject.AddComponent(typeof(IsolationCamera)) as IsolationCamera);
+            instance = (cameraObject.AddComponent(typeof(IsolationCamera)) as IsolationCamera);
         }
-        return isolationCamera;
+        return instance;
     }
 
     public virtual void Main()

@@ -28,17 +28,11 @@ public class IsolationObject
         this.isolationLayer = _isolationLayer;
         this.formerLayerMask = this.target.layer;
         // Only objects carrying a Renderer are moved; other children keep their layer.
-        Component[] componentsInChildren = this.target.GetComponentsInChildren(typeof(Renderer), true);
-        int num = 0;
-        Component[] array = componentsInChildren;
-        checked
+        Component[] renderers = this.target.GetComponentsInChildren(typeof(Renderer), true);
+        for (int i = 0; i < renderers.Length; i++)
         {
-            for (int length = array.Length; num < length; num = unchecked(num + 1))
-            {
-                Renderer renderer = array[num] as Renderer;
-                GameObject gameObject = renderer.gameObject;
-                gameObject.layer = this.isolationLayer;
-            }
+            Renderer renderer = renderers[i] as Renderer;
+            renderer.gameObject.layer = this.isolationLayer;
         }
     }
 
@@ -47,17 +41,11 @@ public class IsolationObject
         // A destroyed target is skipped, leaving nothing to restore.
         if (this.target != null)
         {
-            Component[] componentsInChildren = this.target.GetComponentsInChildren(typeof(Renderer), true);
-            int num = 0;
-            Component[] array = componentsInChildren;
-            checked
+            Component[] renderers = this.target.GetComponentsInChildren(typeof(Renderer), true);
+            for (int i = 0; i < renderers.Length; i++)
             {
-                for (int length = array.Length; num < length; num = unchecked(num + 1))
-                {
-                    Renderer renderer = array[num] as Renderer;
-                    GameObject gameObject = renderer.gameObject;
-                    gameObject.layer = this.formerLayerMask;
-                }
+                Renderer renderer = renderers[i] as Renderer;
+                renderer.gameObject.layer = this.formerLayerMask;
             }
         }
     }

@@ -26,11 +26,11 @@ public class MaterialScaler : MonoBehaviour {
 			texIndex++;
 		}
 		
-		Component[] coconuts2;
+		Component[] renderers;
 		// Passing true also finds renderers under inactive children; all of them are hidden.
-		coconuts2 = gameObject.GetComponentsInChildren(typeof(Renderer),true);		
-		foreach (Renderer i in coconuts2){
-			i.enabled = false;
+		renderers = gameObject.GetComponentsInChildren(typeof(Renderer),true);		
+		foreach (Renderer childRenderer in renderers){
+			childRenderer.enabled = false;
 		}
 		
 		

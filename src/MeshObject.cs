@@ -52,8 +52,8 @@ public class MeshObject : MonoBehaviour
 		displayVertices = new Vector3[n];
 
 		
-		int z =0;
-		int n2=0;
+		int vertexIndex =0;
+		int triangleIndex=0;
 		
 		displayUV = new Vector2[n];
 		
@@ -74,10 +74,10 @@ public class MeshObject : MonoBehaviour
 			
 			// Vertex indices are assigned before the UV and position updates, which write through
 			// them.
-			letter.A =z;
-			letter.B =z+1;
-			letter.C =z+2;
-			letter.D =z+3;
+			letter.A =vertexIndex;
+			letter.B =vertexIndex+1;
+			letter.C =vertexIndex+2;
+			letter.D =vertexIndex+3;
 			
 			letter.isInited=true;
 			
@@ -89,20 +89,20 @@ public class MeshObject : MonoBehaviour
 			
 			updateSpritePosition(letter,false);
 		
-			normals[z] = letter.upVector;
-			normals[z+1] = letter.upVector;
-			normals[z+2] = letter.upVector;
-			normals[z+3] = letter.upVector;
+			normals[vertexIndex] = letter.upVector;
+			normals[vertexIndex+1] = letter.upVector;
+			normals[vertexIndex+2] = letter.upVector;
+			normals[vertexIndex+3] = letter.upVector;
 			
 			
-			z+=4;
+			vertexIndex+=4;
 			// Two triangles A-B-C and C-B-D cover the quad.
-			triangles[n2]=letter.A; n2++;
-			triangles[n2]=letter.B;n2++;
-			triangles[n2]=letter.C;n2++;
-			triangles[n2]=letter.C;n2++;
-			triangles[n2]=letter.B;n2++;
-			triangles[n2]=letter.D;n2++;
+			triangles[triangleIndex]=letter.A; triangleIndex++;
+			triangles[triangleIndex]=letter.B;triangleIndex++;
+			triangles[triangleIndex]=letter.C;triangleIndex++;
+			triangles[triangleIndex]=letter.C;triangleIndex++;
+			triangles[triangleIndex]=letter.B;triangleIndex++;
+			triangles[triangleIndex]=letter.D;triangleIndex++;
 			
 			letter.isInited=true;
 		}

@@ -23,8 +23,8 @@ public class ProxyTouchManager : MonoBehaviour
     {
         if (!defaultManager)
         {
-            GameObject gameObject = new GameObject("Default Proxy Touch Manager ");
-            defaultManager = (gameObject.AddComponent(typeof(ProxyTouchManager)) as ProxyTouchManager);
+            GameObject go = new GameObject("Default Proxy Touch Manager ");
+            defaultManager = (go.AddComponent(typeof(ProxyTouchManager)) as ProxyTouchManager);
         }
         return ProxyTouchManager.defaultManager;
     }
@@ -43,74 +43,74 @@ public class ProxyTouchManager : MonoBehaviour
 
     public virtual ProxyTouch[] touches()
     {
-        ProxyTouch[] array = null;
-        HashArray hashArray = new HashArray();
+        ProxyTouch[] result = null;
+        HashArray touchList = new HashArray();
         Touch[] touches = Input.touches;
         for (int i = 0; i < touches.Length; i++)
         {
             Touch touch = touches[i];
-            ProxyTouch value = new ProxyTouch();
-            value.fingerId = touch.fingerId;
-            value.deltaTime = touch.deltaTime;
-            value.deltaPosition = touch.deltaPosition;
-            value.position = touch.position;
+            ProxyTouch proxyTouch = new ProxyTouch();
+            proxyTouch.fingerId = touch.fingerId;
+            proxyTouch.deltaTime = touch.deltaTime;
+            proxyTouch.deltaPosition = touch.deltaPosition;
+            proxyTouch.position = touch.position;
             // Unknown Unity phases map to Null, which RayCastManager ignores and returns
             // unclaimed.
             switch (touch.phase)
             {
             case TouchPhase.Began:
-                value.phase = ProxyTouchPhase.Began;
+                proxyTouch.phase = ProxyTouchPhase.Began;
                 break;
             case TouchPhase.Moved:
-                value.phase = ProxyTouchPhase.Moved;
+                proxyTouch.phase = ProxyTouchPhase.Moved;
                 break;
             case TouchPhase.Stationary:
-                value.phase = ProxyTouchPhase.Stationary;
+                proxyTouch.phase = ProxyTouchPhase.Stationary;
                 break;
             case TouchPhase.Ended:
-                value.phase = ProxyTouchPhase.Ended;
+                proxyTouch.phase = ProxyTouchPhase.Ended;
                 break;
             case TouchPhase.Canceled:
-                value.phase = ProxyTouchPhase.Canceled;
+                proxyTouch.phase = ProxyTouchPhase.Canceled;
                 break;
             default:
-                value.phase = ProxyTouchPhase.Null;
+                proxyTouch.phase = ProxyTouchPhase.Null;
                 break;
             }
-            hashArray.Add(value);
+            touchList.Add(proxyTouch);
         }
-        int length = hashArray.length;
-        array = new ProxyTouch[length];
+        int length = touchList.length;
+        result = new ProxyTouch[length];
         if (length > 0)
         {
             for (int i = 0; i < length; i++)
             {
-                array[i] = (hashArray.Get(i) as ProxyTouch);
+                result[i] = (touchList.Get(i) as ProxyTouch);
             }
         }
-        return array;
+        return result;
     }
 
     /// <summary>
     /// Always reports finger 0; lastPos is never updated here, so the delta is measured from a
     /// fixed point.
     /// </summary>
-    public virtual ProxyTouch getMouseTouch(int ID)
+    public virtual ProxyTouch getMouseTouch(int button)
     {
         ProxyTouch proxyTouch = new ProxyTouch();
         proxyTouch.fingerId = 0;
         proxyTouch.deltaTime = Time.deltaTime;
         proxyTouch.deltaPosition = -this.lastPos + (Vector2) Input.mousePosition;
         proxyTouch.position = Input.mousePosition;
-        if (Input.GetMouseButtonDown(ID))
+        if (Input.GetMouseButtonDown(button))
         {
             proxyTouch.phase = ProxyTouchPhase.Began;
         }
-        else if (Input.GetMouseButton(ID))
+        else if (Input.GetMouseButton(button))
         {
             proxyTouch.phase = ProxyTouchPhase.Moved;
         }
-        else if (Input.GetMouseButtonUp(ID))
+        else if (Input.GetMouseButtonUp(button))
         {
             proxyTouch.phase = ProxyTouchPhase.Ended;
         }

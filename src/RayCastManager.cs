@@ -38,10 +38,10 @@ public class RayCastManager : MonoBehaviour
     public RayCastManager()
     {
         this.interactionObjects = new UnityScript.Lang.Array();
-        this.hitPosition = new Vector3((float) 0, (float) 0, (float) 0);
+        this.hitPosition = new Vector3(0f, 0f, 0f);
         // Defaults to straight up so a pick-up always has a usable normal even before any ray
         // hits.
-        this.hitNormal = new Vector3((float) 0, (float) 1, (float) 0);
+        this.hitNormal = new Vector3(0f, 1f, 0f);
         this.useScreenSwipes = true;
     }
 
@@ -273,8 +273,7 @@ public class RayCastManager : MonoBehaviour
     {
         Ray ray = this.camera.ScreenPointToRay(evt.position);
         RaycastHit raycastHit = default(RaycastHit);
-        Collider collider = io.coll;
-        return collider.Raycast(ray, out raycastHit, float.PositiveInfinity);
+        return io.coll.Raycast(ray, out raycastHit, float.PositiveInfinity);
     }
 
     public virtual bool rayGrabItem(ProxyTouch evt)

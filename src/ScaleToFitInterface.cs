@@ -92,17 +92,17 @@ public class ScaleToFitInterface : MonoBehaviour
 	virtual public void addInterfaceGameObject(Transform myTransform,ScaleAlignment scaleAlignment){
 		
 		
-		Transform useLoc7= null;
+		Transform anchor= null;
 		GameObject g;
 		switch(scaleAlignment){
 		case ScaleAlignment.TOPLEFT:
-			useLoc7 = topLeft;
+			anchor = topLeft;
 			break;
 		case ScaleAlignment.TOPRIGHT:
-			useLoc7 = topRight;
+			anchor = topRight;
 			break;
 		case ScaleAlignment.CENTER:
-			useLoc7 = centerLoc;
+			anchor = centerLoc;
 			break;
 		case ScaleAlignment.LEFTCENTER:
 			if (!leftCenter){
@@ -111,7 +111,7 @@ public class ScaleToFitInterface : MonoBehaviour
 				leftCenter.position = topLeft.position +(  -topLeft.position + bottomLeft.position)/2;
 				leftCenter.parent=transform;
 			}
-			useLoc7 = leftCenter;
+			anchor = leftCenter;
 			
 			break;
 			
@@ -122,15 +122,15 @@ public class ScaleToFitInterface : MonoBehaviour
 				rightCenter.position = topRight.position +(  -topRight.position + bottomRight.position)/2;
 				rightCenter.parent=transform;
 			}
-			useLoc7 = rightCenter;
+			anchor = rightCenter;
 			
 			break;
 			
 		case ScaleAlignment.BOTTOMLEFT:
-			useLoc7 = bottomLeft;
+			anchor = bottomLeft;
 			break;
 		case ScaleAlignment.BOTTOMRIGHT:
-			useLoc7 = bottomRight;
+			anchor = bottomRight;
 			break;
 		case ScaleAlignment.TOPCENTER:
 			if (!topCenter){
@@ -139,7 +139,7 @@ public class ScaleToFitInterface : MonoBehaviour
 				topCenter.position = topRight.position +(  -topRight.position + topLeft.position)/2;
 				topCenter.parent=transform;
 			}
-			useLoc7 = topCenter;
+			anchor = topCenter;
 			
 			break;
 		case ScaleAlignment.BOTTOMCENTER:
@@ -149,7 +149,7 @@ public class ScaleToFitInterface : MonoBehaviour
 				bottomCenter.position = bottomRight.position +(  -bottomRight.position + bottomLeft.position)/2;
 				bottomCenter.parent=transform;
 			}
-			useLoc7 = bottomCenter;
+			anchor = bottomCenter;
 			
 			break;
 		}
@@ -157,8 +157,8 @@ public class ScaleToFitInterface : MonoBehaviour
 		
 		// After the first proportion update the object is not parented, only a warning is logged.
 		if (!hasBeenStarted){
-			if (useLoc7){
-				myTransform.parent = useLoc7;
+			if (anchor){
+				myTransform.parent = anchor;
 			}
 		}else{
 			Debug.Log("WARNING: added to ScaleToFitInterface too late "+ myTransform.gameObject.name);
@@ -189,15 +189,15 @@ public class ScaleToFitInterface : MonoBehaviour
 		
 		
 		// Ratio of actual to expected aspect. Portrait 640x960 gives 1; 480x960 gives 0.75.
-		float aspect2 = w/h/(2f/3);// 2 over 3 is the expected portrait aspect
+		float aspectScale = w/h/(2f/3);// 2 over 3 is the expected portrait aspect
 		
 		switch(displayMode){
 			
 		case ScaleDisplayMode.PORTRAIT:
-			aspect2 = w/h/(2f/3);
+			aspectScale = w/h/(2f/3);
 			break;
 		case ScaleDisplayMode.LANDSCAPE:
-			aspect2 = w/h/(3f/2);// 3 over 2 is the expected landscape aspect
+			aspectScale = w/h/(3f/2);// 3 over 2 is the expected landscape aspect
 			break;
 		default:
 			
@@ -210,25 +210,25 @@ public class ScaleToFitInterface : MonoBehaviour
 		p = topLeft.position;
 		// Corners move only in x, scaled about the edge midpoint by the aspect ratio; y and z are
 		// kept.
-		p.x = centerTop.x+(-centerTop.x+topLeftStartLoc.x)*aspect2;
+		p.x = centerTop.x+(-centerTop.x+topLeftStartLoc.x)*aspectScale;
 		topLeft.position =p;		
 		p = topRight.position;		
-		p.x = centerTop.x+(-centerTop.x+topRightStartLoc.x)*aspect2;
+		p.x = centerTop.x+(-centerTop.x+topRightStartLoc.x)*aspectScale;
 		topRight.position =p;		
 		
 		
 		p = bottomLeft.position;
-		p.x = centerBottom.x+(-centerBottom.x+bottomLeftStartLoc.x)*aspect2;
+		p.x = centerBottom.x+(-centerBottom.x+bottomLeftStartLoc.x)*aspectScale;
 		bottomLeft.position =p;
 		
 		p = bottomRight.position;
-		p.x = centerBottom.x+(-centerBottom.x+bottomRightStartLoc.x)*aspect2;
+		p.x = centerBottom.x+(-centerBottom.x+bottomRightStartLoc.x)*aspectScale;
 		bottomRight.position =p;
 		
 		
 		float sc;
 		// Anchors shrink on narrower screens but never grow above 1.
-		sc = aspect2<=1 ? aspect2 : 1;
+		sc = aspectScale<=1 ? aspectScale : 1;
 		
 		bottomLeft.localScale = new Vector3(sc,sc,sc);
 		bottomRight.localScale= new Vector3(sc,sc,sc);

@@ -79,16 +79,16 @@ public class TextDisplay : MonoBehaviour
 		for (int i =0; i<l; i++){
 			
 			
-			String w =""+displayText[i];
+			String letter =""+displayText[i];
 			// The first character sets the half-width offset for alignment; a leading space uses
 			// "n".
 			if (i==0){
-				lt = w;
-				if (w==" ")
+				lt = letter;
+				if (letter==" ")
 					lt="n";
 			}
 			
-			if (w==" ")
+			if (letter==" ")
 			{
 				
 				// The cursor moves along negative xVect, so wid ends negative for the total text
@@ -98,11 +98,11 @@ public class TextDisplay : MonoBehaviour
 				
 			}
 			else{
-				float shift = textModel.getLetterShift(w)*drawScale;
-				textModel.letters[q]=textModel.createLetterSprite(w,currentLoc,drawScale);
+				float shift = textModel.getLetterShift(letter)*drawScale;
+				textModel.letters[q]=textModel.createLetterSprite(letter,currentLoc,drawScale);
 				
-				currentLoc -= xVect*drawScale*textModel.getWidth(w) +xVect*kerning;
-				wid-=drawScale*textModel.getWidth(w) +kerning;
+				currentLoc -= xVect*drawScale*textModel.getWidth(letter) +xVect*kerning;
+				wid-=drawScale*textModel.getWidth(letter) +kerning;
 				
 				
 				q++;

@@ -13,7 +13,7 @@ public class TextManager : QuadManager
     private float[] widthPer;
 
     public string factors ;
-    private string[] numbers;
+    private string[] letterFactors;
 
     public TextManager()
     {
@@ -41,7 +41,7 @@ public class TextManager : QuadManager
     public override void MakeUVRects()
     {
 
-        numbers = factors.Split("|"[0]);
+        letterFactors = factors.Split("|"[0]);
 
 
         int tot = letters.Length;
@@ -77,7 +77,7 @@ public class TextManager : QuadManager
 
     public override float letterSpace(int id)
     {
-        float wid = float.Parse(numbers[id], System.Globalization.CultureInfo.InvariantCulture);
+        float wid = float.Parse(letterFactors[id], System.Globalization.CultureInfo.InvariantCulture);
         return letterWidth * wid; 
     }
 
@@ -96,7 +96,7 @@ public class TextManager : QuadManager
         int found = letters.IndexOf(str[id]);
         if (found > -1)
         {
-            return float.Parse(numbers[found], System.Globalization.CultureInfo.InvariantCulture);
+            return float.Parse(letterFactors[found], System.Globalization.CultureInfo.InvariantCulture);
         }
 
         return 0;
@@ -136,18 +136,13 @@ public class TextManager : QuadManager
     public override UVQuad getLetterQuad(string str)
     {
 
-        int tot = str.Length;
-
-        UVQuad q = null ;
-
         int i = 0 ;
 
       
             int found = letters.IndexOf(str[i]);
             if (found > -1)
             {
-                q = uvQuads[found];
-                return q;
+                return uvQuads[found];
             }
             else return null;
         

@@ -34,7 +34,7 @@ public class framespersecond : MonoBehaviour
         this.frames = checked(this.frames + 1);
         if (this.timeleft <= 0)
         {
-            this.guiText.text = System.Convert.ToString(RuntimeServices.op_Addition(String.Empty , (this.accum / ((System.Single)this.frames)).ToString("f2")));
+            this.guiText.text = RuntimeServices.op_Addition(String.Empty , (this.accum / this.frames).ToString("f2"));
             this.timeleft = this.updateInterval;
             this.accum = 0;
             this.frames = 0;
